@@ -1,0 +1,6 @@
+/// <summary>
+/// Modal with no behaviour of its own; everything comes from the Modal base class.
+/// </summary>
+public class DraVendingMachine : Modal
+{
+}
