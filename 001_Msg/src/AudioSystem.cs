@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Resources.Scripts;
 using CnControls;
 using System;
 using UnityEngine.SceneManagement;

@@ -5,8 +5,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using Google.ProtocolBuffers;
 using Msg;
-using Msg.WrdScriptManager.Types;
-using Msg.ControllerData.Types;
+using static Msg.WrdScriptManager.Types;
 
 /// <summary>
 /// このクラス内では、

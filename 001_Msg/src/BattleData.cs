@@ -1,6 +1,4 @@
-using CharacterSkillSystem;
-using DraCondition;
-using DRAUserData;
+using static DRAUserData;
 using System.Collections.Generic;
 using UnityEngine;
 

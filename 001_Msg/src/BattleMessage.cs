@@ -51,7 +51,7 @@ public class BattleMessage
 			{
 				bool flag = false;
 				List<BattleCharacterSlot> list2 = new List<BattleCharacterSlot>();
-				if (targetsProperty[i].BattleSlot.CharacterGroup == TargetGroup.PLAYER)
+				if (targetsProperty[i].BattleSlot.CharacterGroup == TurnSet.PLAYER)
 				{
 					list2 = system.battleModal.BattleCharacterSlots;
 				}
@@ -113,7 +113,7 @@ public class BattleMessage
 					}
 					bool flag = false;
 					List<BattleCharacterSlot> list2 = new List<BattleCharacterSlot>();
-					if (targetsProperty[i].BattleSlot.CharacterGroup == TargetGroup.PLAYER)
+					if (targetsProperty[i].BattleSlot.CharacterGroup == TurnSet.PLAYER)
 					{
 						list2 = system.battleModal.BattleCharacterSlots;
 					}

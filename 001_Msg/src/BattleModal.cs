@@ -375,7 +375,7 @@ public class BattleModal : Modal
                 {
                     ConnandOptionGroup.SetActive(true);
                     AutoConnandGroup.SetActive(false);
-                    SGPC.BindDefaultButtonAndAutoSelect(NormalAttackBtn, delay: 0.25f);
+                    SGPC.BindDefaultButtonAndAutoSelect(NormalAttackBtn, waitTime: 0.25f);
                 }
                 else
                 {
@@ -395,7 +395,7 @@ public class BattleModal : Modal
 
                 // The strategy enum value is used as the index into StrategyButtons, so the two
                 // must stay in the same order.
-                SGPC.BindDefaultButtonAndAutoSelect(StrategyButtons[(int)CurrentAutoStrategy], delay: 0.25f);
+                SGPC.BindDefaultButtonAndAutoSelect(StrategyButtons[(int)CurrentAutoStrategy], waitTime: 0.25f);
                 break;
         }
         SkillGroup.SetActive(false);
@@ -403,7 +403,7 @@ public class BattleModal : Modal
 
     public void UpdateOptionType()
     {
-        SGPC.BindDefaultButtonAndAutoSelect(OptionButtons[(int)CurrentOptionType], delay: 0.25f);
+        SGPC.BindDefaultButtonAndAutoSelect(OptionButtons[(int)CurrentOptionType], waitTime: 0.25f);
         ChangeOptionType((int)CurrentOptionType);
     }
 
@@ -466,14 +466,14 @@ public class BattleModal : Modal
                 ShowSkillDescription(DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.SkillInfo, skillInfo.SkillDescription));
             });
 
-            if (!BattleCharacterSlots[stateMachine.TempActionMessage.partyIndex].Property.isKakusei
-                && BattleCharacterSlots[stateMachine.TempActionMessage.partyIndex].Property.GetBP().GetCp() < int.Parse(skillInfo.MpCost.text))
+            if (!BattleCharacterSlots[(int)stateMachine.TempActionMessage.partyIndex].Property.isKakusei
+                && BattleCharacterSlots[(int)stateMachine.TempActionMessage.partyIndex].Property.GetBP().GetCp() < int.Parse(skillInfo.MpCost.text))
             {
                 skillInfo.MpCost.color = Color.red;
             }
             else
             {
-                if (BattleCharacterSlots[stateMachine.TempActionMessage.partyIndex].Property.isKakusei)
+                if (BattleCharacterSlots[(int)stateMachine.TempActionMessage.partyIndex].Property.isKakusei)
                 {
 
                     skillInfo.MpCost.text = "0";

@@ -2,10 +2,7 @@ using DraIkuseiEnums;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TurnBattle;
 using UnityEngine;
-using DIkusei;
-using UsamiIkusei;
 
 /// <summary>
 /// One round's action playback: acts out every queued command one actor at a time, then runs

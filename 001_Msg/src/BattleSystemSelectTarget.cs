@@ -15,14 +15,14 @@ public class BattleSystemSelectTarget : State
 
         TurnSet turnSet = state_.host_.TempActionMessage.turnSet;
 
-        // For any turn set other than NONE, nothing is shown or targeted here.
-        if (turnSet == TurnSet.NONE)
+        // Only on the player's turn is a target picker shown here.
+        if (turnSet == TurnSet.PLAYER)
         {
             switch (state_.host_.TempActionMessage.actionType)
             {
                 case ActionType.ATTACK:
 
-                    if (turnSet == TurnSet.NONE)
+                    if (turnSet == TurnSet.PLAYER)
                     {
                         Debug.Log("Show Enemy");
                         state_.host_.battleModal.ControlEnemySelectArea(true);
@@ -48,8 +48,7 @@ public class BattleSystemSelectTarget : State
                                 state_.host_.battleModal.ControlEnemySelectArea(true);
                                 return;
                             }
-                            else if (targetGroupSingle == TargetGroup.ALLIES
-                                || targetGroupSingle == TargetGroup.SELF)
+                            else if (targetGroupSingle == TargetGroup.ALLIES)
                             {
                                 Debug.Log("Show Character");
                                 // Revive skills may only pick fallen members, so the dead-only
@@ -61,7 +60,7 @@ public class BattleSystemSelectTarget : State
                                     return;
                                 }
 
-                                state_.host_.battleModal.ControlCharacterSelectArea(true);
+                                state_.host_.battleModal.ControlCharacterSelectArea(true, false);
                                 return;
                             }
 
@@ -106,7 +105,7 @@ public class BattleSystemSelectTarget : State
     {
         BattleSystemState state_ = (BattleSystemState)setter;
         // Both pickers are hidden on exit, whichever one was opened.
-        state_.host_.battleModal.ControlCharacterSelectArea(false);
+        state_.host_.battleModal.ControlCharacterSelectArea(false, false);
         state_.host_.battleModal.ControlEnemySelectArea(false);
     }
 

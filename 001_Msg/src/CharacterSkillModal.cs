@@ -6,10 +6,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using DraCharacterSkill;
-using DRA.Common.Enum;
 using TMPro;
 using RSG;
-using Client.UI;
 
 #pragma warning disable 618
 
@@ -182,7 +180,7 @@ public class CharacterSkillModal : Modal
         isNeedWaiting = true;
         if (!firstSkil)
         {
-            MonoSingleton<AudioSystem>.Instance.PlaySeDelay("V3_SE_005");
+            MonoSingleton<AudioSystem>.Instance.PlaySeDelay("V3_SE_005", 0.1f);
         }
         firstSkil = false;
 

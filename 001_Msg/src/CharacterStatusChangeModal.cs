@@ -1,6 +1,4 @@
 using System;
-using EnumFlags;
-using GameMain;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -77,7 +75,7 @@ public class CharacterStatusChangeModal : Modal
         var curProperty = new CharacterPropertyBase.CharacterBaseProperty();
         // The current values come from the full property, read before anything is changed, so each
         // row shows the old value beside the new one.
-        curProperty.Set(DRAUserData.Instance.IkuseiData.GetFullProperty(), true);
+        curProperty.Set(DRAUserData.Instance.IkuseiData.GetFullProperty(true), true);
         // With allowZero false, a new value of 0 is shown as unchanged rather than as a drop to
         // zero.
         Lv.SetValue(curProperty.GetLv(), statusChangeData.NewProperty.GetLv(), DownColor, UpColor, false);

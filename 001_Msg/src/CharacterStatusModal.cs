@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using GameMain;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -89,11 +88,11 @@ public class CharacterStatusModal : Modal
             GameEndContainer.SetActive(true);
             // The 0.65 second delay before auto-selecting keeps a press carried over from the
             // previous screen from landing on the new button.
-            SGPC.BindDefaultButtonAndAutoSelect(goSkillButton, delay:0.65f);
+            SGPC.BindDefaultButtonAndAutoSelect(goSkillButton, waitTime:0.65f);
         }
         else
         {
-            SGPC.BindDefaultButtonAndAutoSelect(backButton, delay:0.65f);
+            SGPC.BindDefaultButtonAndAutoSelect(backButton, waitTime:0.65f);
             SGPC.Cancel_ButtonDownAction = () =>
             {
                 AudioSystem.PlaySe("V3_SE_004");
@@ -105,7 +104,7 @@ public class CharacterStatusModal : Modal
         GameEndContainer.SetActive(isGameEnd);
 
         CharacterGrothTable.CharacterList itemInfo = DRAUserData.Instance.IkuseiData.CharacterInfo;
-        var property = DRAUserData.Instance.IkuseiData.GetFullProperty();
+        var property = DRAUserData.Instance.IkuseiData.GetFullProperty(true);
 
         CharacterName.text = CommonTextManager.Instance.GetCharacterName(itemInfo.Name);
         CharacterType.text = CommonTextManager.Instance.GetCharacterInfo(itemInfo.Name);
@@ -254,7 +253,7 @@ public class CharacterStatusModal : Modal
         // The save is written after the equipment is reset and effect timers are cleared, and
         // before the training data is dropped, so the saved state holds neither.
         DRAUserData.Instance.IkuseiData.CardLog.ClearAllEffectTime();
-        DRAUserData.Instance.IkuseiData.DoSave();
+        DRAUserData.Instance.IkuseiData.DoSave(false);
         DRAUserData.Instance.ClearIkuseiData();
         string emptySceneName = "EmptyScene";
         // An empty scene is loaded completely before moving to the title, which unloads the

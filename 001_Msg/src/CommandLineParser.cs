@@ -17,7 +17,8 @@ public class CommandLineParser
 			switch (args[i])
 			{
 				case "--url":
-					// The URL value is skipped, not stored.
+					// The value becomes the page opened after boot.
+					InitializeScene.StartUrl = args[i + 1];
 					i++;
 					break;
 				case "--pos":

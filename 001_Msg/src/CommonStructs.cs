@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[SerializeField]
+[System.Serializable]
 public struct DraSimpleCharacterPack
 {
     public CharacterPropertyBase.CharacterSimplePropertyPack DataProperty;
@@ -8,7 +8,7 @@ public struct DraSimpleCharacterPack
     public DraCharacterSkill.CharacterSkillPack LearnedSkillList;
 }
 
-[SerializeField]
+[System.Serializable]
 public struct DraSimpleSkill
 {
     public int id;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.SceneManagement;
-using static DraIkuseiEnums;
+using DraIkuseiEnums;
 
 /// <summary>
 /// Runs turn flow: clicking tiles to move, card use, camera follow and the in-game save snapshot.
@@ -235,7 +235,7 @@ public class DRAGameMaster : MonoBehaviour
     /// </summary>
     public void UseCard(int id)
     {
-        Card _cardEnum = (Card)id;
+        DraIkuseiEnums.Card _cardEnum = (DraIkuseiEnums.Card)id;
         var _string = _cardEnum.ToString();
 
         string[] seperatedString = _string.Split('_');

@@ -13,7 +13,7 @@ using UnityEngine.Networking;
 [Serializable]
 public class DataDownloader : MonoBehaviour
 {
-    private const string url = "https://docs.google.com/spreadsheets/d/{0}/export?format=csv";
+    private static string url => GameSetting.SheetUrl;
     /// <summary>
     /// Buffer that tableData fills with every downloaded sheet, joined by DetachString; handed to
     /// onCompleted when Downloader ends.

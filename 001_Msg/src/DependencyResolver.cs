@@ -77,7 +77,7 @@ public static class DependencyResolver
 
     public static string[] GetAdditionalDependency(string abname)
     {
-        if (GameSetting.Lang == LangType.JPN)
+        if (GameSetting.Lang == Master.LangType.Ja)
         {
             return null;
         }

@@ -389,7 +389,7 @@ public class DraBattleMenu:Page
         
         for (int i = 0; i < characterDatas.Count; i++)
         {
-            var fullProperty = characterDatas[i].GetFullProperty();
+            var fullProperty = characterDatas[i].GetFullProperty(false);
             battleValue += fullProperty.GetHp() + fullProperty.GetStr() + fullProperty.GetVit() + fullProperty.GetInt() +
                            fullProperty.GetEnd() + fullProperty.GetAgi() + fullProperty.GetLck();
         }
@@ -481,9 +481,9 @@ public class DraBattleMenu:Page
     {
         characterData.EquipmentInfo = new IkuseiEquipmentList.EquipmenetPart();
         var battleData = MonoSingleton<DRAUserData>.Instance.BattleData;
-        // Tries each slot from WEAPON up to two past ITEM1, each with a 50% chance (6 to 10 of 1
+        // Tries each slot from WEAPON to ACCESSORY, each with a 50% chance (6 to 10 of 1
         // to 10), taking a random bag item of that type.
-        for (int j = (int) DraIkuseiEnums.EquipmentType.WEAPON; j < (int) DraIkuseiEnums.EquipmentType.ITEM1 + 3; j++)
+        for (int j = (int) DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON; j < (int) DraIkuseiEnums.EquipmentType.Equipment_TYPE_ARMOR + 3; j++)
         {
             if (UnityEngine.Random.Range(1, 11) > 5 )
             {

@@ -406,11 +406,11 @@ public class DraBattlePartyPage : Page
     {
         switch (equipmentList.EquipmentType)
         {
-            case DraIkuseiEnums.EquipmentType.HeadGear:
-            case DraIkuseiEnums.EquipmentType.Armor:
-            case DraIkuseiEnums.EquipmentType.Accessory:
-            case DraIkuseiEnums.EquipmentType.Weapon:
-            case DraIkuseiEnums.EquipmentType.Shoes:
+            case DraIkuseiEnums.EquipmentType.Equipment_TYPE_HEADGEAR:
+            case DraIkuseiEnums.EquipmentType.Equipment_TYPE_ARMOR:
+            case DraIkuseiEnums.EquipmentType.Equipment_TYPE_ACCESSORY:
+            case DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON:
+            case DraIkuseiEnums.EquipmentType.Equipment_TYPE_SHOES:
                 return equipmentList.property.GetEquipmentValue();
         }
         return 0;

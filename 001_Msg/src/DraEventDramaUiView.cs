@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Game;
 using Msg;
-using Def;
 using UnityEngine.UI;
 
 /// <summary>
@@ -112,7 +111,7 @@ public class DraEventDramaUiView : BaseGameView<DraEventDrama.Types.Mode>
 
     protected override void beforeProcess(UpdateFrame mes)
     {
-        gameViewState_.Active = getMode(mes) != DraEventDrama.Types.Mode.Disabled;
+        gameViewState_.Active = getMode(mes) != DraEventDrama.Types.Mode.None;
 
         // Static ready flag shared by all static helpers. It is set from the latest frame seen by
         // this view.

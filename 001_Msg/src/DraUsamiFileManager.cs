@@ -89,7 +89,7 @@ public class DraUsamiFileManager : MonoSingleton<DraUsamiFileManager>
         outputString = DraEncoder.Encrypt(outputString);
         SimpleSaveTextFile.SaveTextFile(Path.Combine(Application.persistentDataPath, "UsamiFile", UsamiFileName),
             outputString,
-            notTimeStamp: false);
+            useBad: false);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class DraUsamiFileManager : MonoSingleton<DraUsamiFileManager>
         outputString = DraEncoder.Encrypt(outputString);
         SimpleSaveTextFile.SaveTextFile(Path.Combine(Application.persistentDataPath, "UsamiFile", UsamiProgressFileName),
             outputString,
-            notTimeStamp: false);
+            useBad: false);
     }
 
     /// <summary>

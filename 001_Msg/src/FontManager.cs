@@ -17,7 +17,7 @@ public class FontManager : SerializedMonoSingleton<FontManager>
         SpriteText = 1,
     }
 
-    [SerializeField]
+    [System.Serializable]
     public struct FontData
     {
         //フォント情報保存用のSerializedObject

@@ -1,4 +1,3 @@
-using Dragon;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

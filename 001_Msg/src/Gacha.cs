@@ -12,21 +12,21 @@ public class Gacha : MonoBehaviour
     public Dictionary<DraVending.GachaType, List<float>> GachaProbabilityDic = new Dictionary<DraVending.GachaType, List<float>>
     {
         {
-            DraVending.GachaType.VendingGacha,
+            DraVending.GachaType.monoMachine,
             new List<float>
             {
                 80,15,0.01f,0.01f,4.98f
             }
         },
         {
-            DraVending.GachaType.ItemGacha,
+            DraVending.GachaType.monoYasine,
             new List<float>
             {
                 80,15,0.01f,0.01f,4.98f
             }
         },
         {
-            DraVending.GachaType.WorkingGacha,
+            DraVending.GachaType.glodMonoMachine,
             new List<float>
             {
                 80,15,0.01f,0.01f,4.98f

@@ -20,6 +20,22 @@ public class GameSetting
 	public static string CfsTag = "";
 
 	/// <summary>
+	/// マスターデータ(シート)のエクスポートURL、{0}はシートのキー
+	/// </summary>
+	public static string SheetUrl = "https://docs.google.com/spreadsheets/d/{0}/export?format=csv";
+
+	/// <summary>
+	/// CFSサーバ一覧(ホストリスト)のURL
+	/// </summary>
+	public static string HostListUrl = "http://203.0.113.10:7000/host_list_dra.txt";
+
+	/// <summary>
+	/// ゲームロジック(UnicomTcp)の接続先
+	/// </summary>
+	public static string LogicHost = "127.0.0.1";
+	public static int LogicPort = 7001;
+
+	/// <summary>
 	/// 非コンソールテスト用、trueだとCFSからダウンロードする動作をエミュレートして待機が入る
 	/// </summary>
 	public static bool EmulateResourceCacheDelay = false;

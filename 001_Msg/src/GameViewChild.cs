@@ -1,5 +1,4 @@
 using System;
-using Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Extensions;
 
 /// <summary>
 /// Resizes this RectTransform to the image's aspect ratio, growing it to fit the parent.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections.Generic;
-using Extensions;
 using System.Linq;
 
 public class ImageNumber : MonoBehaviour {

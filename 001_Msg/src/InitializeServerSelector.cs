@@ -40,7 +40,7 @@ public class InitializeServerSelector : MonoBehaviour, ScrollListBehaviour.IScro
         // entries, which have no prefix.
         currentTag_ = PrefsFormatter.GetString("CfsTag.2", GameSetting.CfsTag).Replace("dra-", "");
 
-        ScreenLockerPromiseExtension.WithScreenLock(PromiseEx.StartWWW("http://203.0.113.10:7000/host_list_dra.txt"))
+        ScreenLockerPromiseExtension.WithScreenLock(PromiseEx.StartWWW(GameSetting.HostListUrl))
             .Done(
                     (WWW www) =>
                     {

@@ -32,7 +32,7 @@ public class LevelMasu : Masu
         data.NewProperty.Set(newProperty);
         // The dialog shows base plus all non-base bonuses, while only the base pack is stored
         // below.
-        data.NewProperty.Add(MonoSingleton<DRAUserData>.Instance.IkuseiData.GetFullPropertyWithOutBaseProperty());
+        data.NewProperty.Add(MonoSingleton<DRAUserData>.Instance.IkuseiData.GetFullPropertyWithOutBaseProperty(true));
         AudioSystem.PlaySe("V3_SE_158");
         Browser.ShowModal("CharacterStatusChangeModal", new ModalOption { Param = data }).Then(
             res =>

@@ -21,7 +21,7 @@ public class MainGameCameraStateMachine : MonoBehaviour
     public MainGameCameraState CurrentState = MainGameCameraState.Normal;
 
     public MainGameCameraState nextState = MainGameCameraState.Normal;
-    public CameraMode CurrentCameraMode = CameraMode.CameraType_1;
+    public CameraMode CurrentCameraMode = CameraMode.OutsideMode;
 
     public Transform aimTarget;
     public Transform followTarget;
@@ -96,7 +96,7 @@ public class MainGameCameraStateMachine : MonoBehaviour
                     // zoom flag is cleared either way.
                     if (!DRAGameMaster.Instance.Player.isMoving)
                     {
-                        CharacterMoveDirectionHint.Instance.EnableShowDirections();
+                        CharacterMoveDirectionHint.Instance.EnableShowDirections(true);
                     }
                     ThrowDiceMoveing = false;
                 }
@@ -201,13 +201,13 @@ public class MainGameCameraStateMachine : MonoBehaviour
                 // camera unchanged.
                 switch (CurrentCameraMode)
                 {
-                    case CameraMode.CameraType_1:
+                    case CameraMode.OutsideMode:
                         ChangeState(MainGameCameraState.NormalExploreMap);
                         break;
-                    case CameraMode.CameraType_2:
-                    case CameraMode.CameraType_3:
-                    case CameraMode.CameraType_4:
-                    case CameraMode.CameraType_5:
+                    case CameraMode.InsideMode_01:
+                    case CameraMode.InsideMode_02:
+                    case CameraMode.InsideMode_03:
+                    case CameraMode.CustomCamera:
                         ChangeState(MainGameCameraState.TopdownExploreMap);
                         break;
                 }

@@ -232,8 +232,8 @@ public class MapDataLoader : MonoBehaviour
             case MapName.MainMap:
                 DRAGameMaster.Instance.mainGameCameraStateMachine.ChangeCameraMode(CameraMode.OutsideMode);
                 break;
-            case MapName.DojouMap:
-            case MapName.OtherIslandMap:
+            case MapName.Cottage: case MapName.BeachHouse:
+            case MapName.Hospital: case MapName.DokkiriHouse:
                 DRAGameMaster.Instance.mainGameCameraStateMachine.ChangeCameraMode(CameraMode.InsideMode_01);
                 break;
         }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Ikusei.Dira.data;
 
 /// <summary>
 /// Stores each downloaded block as a map keyed by MapName, with rows numbered from 0.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Msg;
-using UIPlayable;
 using UnityEngine;
 using static Msg.DrawFrame.Types;
 using Button = UnityEngine.UI.Button;
@@ -258,7 +257,7 @@ public class ModelManager : RenderManager<ModelManager, Msg.ModelList>
         // English models keep their built-in textures. Other languages swap in textures by name
         // from "bg_NNN", where NNN is the three digits right after "bg_". For example, "bg_012x"
         // uses bundle bg_012.
-        if (GameSetting.Lang == MsgTypes.Langs.EN) return;
+        if (GameSetting.Lang == Master.LangType.En) return;
         if (!modelObj.name.StartsWithFast("bg_")) return;
         if (!int.TryParse(modelObj.name.Substring(3, 3), out var backgroundNo)) return;
         if (backgroundNo <= 0) return;

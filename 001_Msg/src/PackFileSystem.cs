@@ -150,7 +150,8 @@ public class PackFileSystem : IFileSystem
     public Stream OpenRead(string path)
     {
         if( Type == DataType.Memory ) {
-            return new MemoryStream(ReadAllBytes(path));
+            var bytes = ReadAllBytes(path);
+            return bytes == null ? null : new MemoryStream(bytes);
         }
         FileInfo fo;
         if (Files.TryGetValue(path, out fo)) {

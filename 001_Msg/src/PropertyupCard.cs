@@ -48,7 +48,7 @@ public class PropertyupCard : Card
         data.Message = ZString.Format("{0}をつかって、力が湧きました。", DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId((int)cardType).m_ItemName);
         // The modal gets the full current stats plus this bonus, e.g. STR 40 with a bonus of 5
         // shows 45.
-        data.NewProperty.Set(MonoSingleton<DRAUserData>.Instance.IkuseiData.GetFullProperty());
+        data.NewProperty.Set(MonoSingleton<DRAUserData>.Instance.IkuseiData.GetFullProperty(true));
         data.NewProperty.Add(currentNewProperty);
         AudioSystem.PlaySe("V3_SE_158");
 

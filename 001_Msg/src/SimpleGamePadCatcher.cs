@@ -61,8 +61,8 @@ public class SimpleGamePadCatcher : MonoBehaviour
 			InvokeRepeating("TryToGetEventSystem", 1f, 10f);
 		}
 		timer = new Timer<string>();
-		timer.SetTimerWithSeconds("CanDo", CanDoWaitTime, repeat: false);
-		timer.SetTimerWithSeconds("AxisCanDo", AxisCanDoWaitTime, repeat: false);
+		timer.SetTimerWithSeconds("CanDo", CanDoWaitTime, false);
+		timer.SetTimerWithSeconds("AxisCanDo", AxisCanDoWaitTime, false);
 	}
 
 	private void TryToGetEventSystem()
@@ -81,12 +81,12 @@ public class SimpleGamePadCatcher : MonoBehaviour
 
 	public void ResetCanDo()
 	{
-		timer.SetTimerWithSeconds("CanDo", CanDoWaitTime, repeat: false);
+		timer.SetTimerWithSeconds("CanDo", CanDoWaitTime, false);
 	}
 
 	public void ResetAxisCanDo()
 	{
-		timer.SetTimerWithSeconds("AxisCanDo", AxisCanDoWaitTime, repeat: false);
+		timer.SetTimerWithSeconds("AxisCanDo", AxisCanDoWaitTime, false);
 	}
 
 	/// <summary>

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using TMPro;
 
-using Lanmevia;
 
 public class TextManager : RenderManager<TextManager, Msg.TextList>
 {

@@ -226,9 +226,9 @@ public class ThrowDiceModal : Modal
         DiceNumberText.text = string.Format("残り　<color=yellow>{0}</color>マス", currentMoveAmount);
         if (currentMoveAmount == 0 && !skipZeroCheck)
         {
-            // At zero moves left, ResetOperationsUi runs by name after 2 seconds; skipZeroCheck
-            // prevents that.
-            Invoke("ResetOperationsUi", 2f);
+            // At zero moves left, the page's ResetOperationsUi runs by name after 2 seconds;
+            // skipZeroCheck prevents that.
+            TalentPlanGame.Instance.Invoke("ResetOperationsUi", 2f);
         }
     }
 

@@ -1,4 +1,3 @@
-using Dragon;
 using System.Linq;
 using UnityEngine;
 

@@ -35,37 +35,37 @@ internal class Sprite4_x_4 : SpriteDictionary
 			array[2][3],
 			array[3][3]
 		});
-		this.texture2dDictionary.Add(CharacterAnimactionStates.Forward, new List<Vector2>
+		this.texture2dDictionary.Add(CharacterAnimactionStates.MovingDown, new List<Vector2>
 		{
 			array[2][0],
 			array[2][1],
 			array[2][2]
 		});
-		this.texture2dDictionary.Add(CharacterAnimactionStates.Back, new List<Vector2>
+		this.texture2dDictionary.Add(CharacterAnimactionStates.MovingUp, new List<Vector2>
 		{
 			array[3][0],
 			array[3][1],
 			array[3][2]
 		});
-		this.texture2dDictionary.Add(CharacterAnimactionStates.Right, new List<Vector2>
+		this.texture2dDictionary.Add(CharacterAnimactionStates.MovingRight, new List<Vector2>
 		{
 			array[1][0],
 			array[1][1],
 			array[1][0]
 		});
-		this.texture2dDictionary.Add(CharacterAnimactionStates.Right_2, new List<Vector2>
+		this.texture2dDictionary.Add(CharacterAnimactionStates.Happy, new List<Vector2>
 		{
 			array[1][2],
 			array[1][3],
 			array[1][2]
 		});
-		this.texture2dDictionary.Add(CharacterAnimactionStates.Left, new List<Vector2>
+		this.texture2dDictionary.Add(CharacterAnimactionStates.MovingLeft, new List<Vector2>
 		{
 			array[0][0],
 			array[0][1],
 			array[0][0]
 		});
-		this.texture2dDictionary.Add(CharacterAnimactionStates.Left_2, new List<Vector2>
+		this.texture2dDictionary.Add(CharacterAnimactionStates.Sad, new List<Vector2>
 		{
 			array[0][2],
 			array[0][3],
@@ -79,7 +79,7 @@ internal class Sprite4_x_4 : SpriteDictionary
 
 public class DraPlayer : Block<DraPlayerBehavior>
 {
-	[SerializeField]
+	[System.Serializable]
 	public struct moveLog
 	{
 		public int moveAmountLeft;
@@ -305,7 +305,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 					AnimationManager.DoIdle();
 					AudioSystem.StopAroundBgm();
 					isMovingSe = false;
-					moveDirectionHint.EnableShowDirections(isActive: false);
+					moveDirectionHint.EnableShowDirections(enable: false);
 					bool flag2 = false;
 					// Card 13, once used, makes the next stop automatic with no prompt, and it is
 					// cleared so it applies to only one stop.
@@ -325,7 +325,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 							Param = yesNoDialogueOption
 						}).Then(delegate(bool res)
 						{
-							moveDirectionHint.EnableShowDirections(isActive: false);
+							moveDirectionHint.EnableShowDirections(enable: false);
 							if (res)
 							{
 								StartCoroutine("DoStopMove");
@@ -433,7 +433,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 		if (DRAUserData.Instance.IkuseiData.Property.BaseProperty.GetCurrentHp() == 0)
 		{
 			Browser.ShowModal("SimpleFadeModal?SimpleFadeType=2&Duration=1.5");
-			if (DRAGameMaster.Instance.mapLoader.CurrentMapName == MapLoader.MapSceneName.Opening)
+			if (DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.MainMap)
 			{
 				MasuSelecter.Instance.GetAllMasuList();
 				List<Masu> list = (from item in MasuSelecter.Instance.AllMasuList

@@ -60,14 +60,14 @@ public class FNV1Hash32 : FNVHash
     }
 
     /// <summary>
-    /// Reads Hash, so ComputeHash must have been called first. Bytes 0 to 3 are packed most
-    /// significant first.
+    /// Reads Hash, so ComputeHash must have been called first. Bytes 0 to 3 are read in
+    /// HashFinal's (BitConverter) order.
     /// </summary>
     public UInt32 Hash32()
     {
         byte[] hash = this.Hash;
 
-        return (UInt32)hash[0] << 24 | (UInt32)hash[1] << 16 | (UInt32)hash[2] << 8 | hash[3];
+        return BitConverter.ToUInt32(hash, 0);
     }
 } //FNV1Hash32
 

@@ -7,6 +7,7 @@ namespace Game
         File = 0,
         Packed = 1,
         Stream = 2,
+        Block = 3,
     }
 
     public interface IFileSystem

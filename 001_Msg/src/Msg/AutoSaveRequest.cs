@@ -49,10 +49,10 @@ namespace Msg
 		
 		#region Message Serializing
 		public override void MergeFrom (Google.ProtocolBuffers.CodedInputStream input) {
-			uint tag;
+			uint tag = 0;
 			// The message has no fields, so every field read is skipped and unknown data never
 			// raises an error.
-			while (input.ReadTag(out tag)) {
+			while (input.ReadTag(ref tag)) {
 				// A zero tag is never valid on the wire, so it is rejected instead of skipped.
 				if(tag == 0) {
 					throw Google.ProtocolBuffers.InvalidProtocolBufferException.InvalidTag();

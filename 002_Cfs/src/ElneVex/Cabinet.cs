@@ -175,6 +175,7 @@ namespace ElneVex
             private int pos_;
             private int lastSucceededPos_;
             public Reader(Cabinet c, byte[] buf, int pos = 0) { c_ = c; buf_ = buf; pos_ = pos; lastSucceededPos_ = 0; }
+            public int LastSucceededPos { get { return lastSucceededPos_; } }
 
             /// <summary>
             /// Reads four bytes as a little-endian unsigned value; Writer.writeFixedInt produces
@@ -319,7 +320,7 @@ namespace ElneVex
                     int size = readInt(); int crcpos = pos_; readFixedInt();
                     if (size == 0) { break; }
                     int body = readInt();
-                    if (prev != 0 && (prev + 1) != body) { throw new System.Exception(string.Format("Invalid commit ID, expect {0} but {1}", (c_.commitId_ + 1), body)); }
+                    if (prev != 0 && (prev + 1) != body) { throw new System.Exception(string.Format("Invalid commit ID, expect {0} but {1}", (prev + 1), body)); }
                     prev = body;
                     ret.CommitId = body;
                     ret.Data = new ByteSpan(buf_, top, (crcpos + size - top), false);
@@ -588,13 +589,15 @@ namespace ElneVex
             public void Connect(Cabinet c)
             {
                 if (c_ != null) { throw new InvalidOperationException(); } c_ = c;
+                int writePos = 0;
                 if (hasInitialData_ && buf_.Length > 0)
                 {
                     var reader = new Reader(c_, buf_, 0);
                     if (!reader.ReadHeader()) { c_.recoveryInfo_ = new RecoveryInfo() { CommitId = 0, Message = "Invalid file header", LastValidCommitPosition = 0 }; }
-                    else { c_.recoveryInfo_ = reader.ReadWithRecovery(true); }
+                    else { c_.recoveryInfo_ = reader.ReadWithRecovery(true); writePos = Math.Max(reader.LastSucceededPos, GetHeaderSize()); }
                 }
-                writer_ = new Writer(c_, buf_, 0);
+                // Later commits append after the loaded chunks.
+                writer_ = new Writer(c_, buf_, writePos);
                 if (!hasInitialData_) { writer_.WriteHeader(); }
             }
             private void check() { if (c_ == null) { throw new InvalidOperationException("No cabinet connected"); } }
@@ -765,15 +768,14 @@ namespace ElneVex
                 this._version++;
             }
 
-            // サイズの制約があるので/2
+            // 符号なしで比較
             [MethodImpl(MethodImplOptions.AggressiveInlining)]
-            static long comp(ulong a, ulong b) { return ((long)(a >> 1) - (long)(b >> 1)); }
+            static long comp(ulong a, ulong b) { return a < b ? -1 : (a > b ? 1 : 0); }
 
 
             /// <summary>
-            /// Keys are compared by comp, which shifts both keys right by one bit first, so two
-            /// keys that differ only in their lowest bit count as the same key here, in
-            /// TryGetValue, Insert, Remove and SearchRange alike.
+            /// Keys are compared by comp as unsigned values, in TryGetValue, Insert, Remove and
+            /// SearchRange alike.
             /// </summary>
             private Record Search(ulong key)
             {

@@ -1,0 +1,7 @@
+/// <summary>
+/// Unity layers used by the UI cameras.
+/// </summary>
+public enum UILayer
+{
+    MainChara = 29,
+}

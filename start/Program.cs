@@ -1,0 +1,184 @@
+// The start: builds the boot scene and runs the engine loop at about 60 frames a second. The console
+// stands in for screen, mouse and keys: it prints the boot screen, the debug menu, the page and the
+// modals with their texts and buttons when they change, and reads one command a line (see Help).
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public static class Program
+{
+    const string Help = "commands: click NAME|TEXT, call [Type.]Method [args], key KEY, type FIELD TEXT, wait N, show, quit";
+
+    public static void Main(string[] args)
+    {
+        var lines = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) lines.Add(line);
+            lines.Add("quit");
+        }) { IsBackground = true }.Start();
+
+        BootScene.Build();
+        Console.WriteLine(Help);
+        var clock = Stopwatch.StartNew();
+        var shown = "";
+        int waitUntil = 0;
+        while (!Application.QuitRequested)
+        {
+            if (EngineLoop.FrameCount >= waitUntil && lines.TryTake(out var cmd))
+            {
+                var w = Run(cmd, ref shown);
+                if (w < 0) break;
+                waitUntil = EngineLoop.FrameCount + w;
+            }
+            EngineLoop.Step();
+            if (EngineLoop.FrameCount % 10 == 0)
+            {
+                var screen = Describe();
+                if (screen != shown) Console.Write(shown = screen);
+            }
+            var ahead = EngineLoop.FrameCount * 1000 / 60 - clock.ElapsedMilliseconds;
+            if (ahead > 0) Thread.Sleep((int)ahead);
+        }
+        EngineLoop.Quit();
+    }
+
+    /// <summary>
+    /// Runs one command; gives the frames to wait before the next one, -1 to quit.
+    /// </summary>
+    static int Run(string line, ref string shown)
+    {
+        var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return 0;
+        var arg = words.Length > 1 ? words[1].Trim() : "";
+        try
+        {
+            switch (words[0])
+            {
+                case "quit": return -1;
+                case "wait": return int.Parse(arg);
+                case "show": Console.Write(shown = Describe()); return 0;
+                case "click": Click(arg); return 1;
+                case "call": Call(arg); return 1;
+                case "key": Input.Click((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); return 1;
+                case "type":
+                    var p = arg.Split(' ', 2);
+                    TypeInto(p[0], p.Length > 1 ? p[1] : "");
+                    return 1;
+            }
+            Console.WriteLine(Help);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("! " + (e is TargetInvocationException t ? t.InnerException : e).Message);
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// What is on screen, front first: open modals, the page, the debug menu, the boot screen.
+    /// </summary>
+    static List<(string title, GameObject root)> Screens()
+    {
+        var list = new List<(string, GameObject)>();
+        if (Browser.HasInstance)
+        {
+            foreach (Transform m in Browser.Instance.PageTop) if (m.gameObject.activeInHierarchy) list.Insert(0, ("modal " + m.name, m.gameObject));
+            var page = Browser.Instance.CurrentPage;
+            if (page != null && page.activeInHierarchy) list.Add(("page " + page.name, page));
+        }
+        if (DebugMenu.HasInstance && DebugMenu.Instance.gameObject.activeInHierarchy) list.Add(("debug menu", DebugMenu.Instance.gameObject));
+        var boot = UnityEngine.Object.FindObjectOfType<InitializeScene>();
+        if (boot != null) list.Add(("boot", boot.gameObject));
+        return list;
+    }
+
+    public static string Describe()
+    {
+        var sb = new StringBuilder();
+        foreach (var (title, root) in Screens())
+        {
+            sb.AppendLine("== " + title);
+            foreach (var c in root.GetComponentsInChildren<Component>())
+            {
+                if (c is Button b) sb.AppendLine($"  [{b.name}] {LabelOf(b)}");
+                else if (c is Toggle t) sb.AppendLine($"  [{t.name}] {(t.isOn ? "on" : "off")} {LabelOf(t)}");
+                else if (c is InputField f) sb.AppendLine($"  <{f.name}> \"{f.text}\"");
+                else if (c is TMP_InputField tf) sb.AppendLine($"  <{tf.name}> \"{tf.text}\"");
+                else if (c is Slider s) sb.AppendLine($"  {s.name}: {s.value:0.00}");
+                else if (TextOf(c) is string text && text != "" && c.GetComponentInParent<Selectable>() == null)
+                    sb.AppendLine($"  {c.name}: {text.Replace("\n", " | ")}");
+            }
+        }
+        return sb.ToString();
+    }
+
+    static string TextOf(Component c) => c is Text t ? t.text : c is TMP_Text m ? m.text : null;
+
+    static string LabelOf(Component c) =>
+        c.GetComponentsInChildren<Component>().Select(TextOf).FirstOrDefault(s => !string.IsNullOrEmpty(s)) ?? "";
+
+    static IEnumerable<T> OnScreen<T>() where T : Component =>
+        Screens().SelectMany(s => s.root.GetComponentsInChildren<T>());
+
+    /// <summary>
+    /// Clicks the front button or toggle whose name or label is name.
+    /// </summary>
+    public static void Click(string name)
+    {
+        var target = OnScreen<Selectable>().FirstOrDefault(s => (s is Button || s is Toggle) &&
+            (s.name.Equals(name, StringComparison.OrdinalIgnoreCase) || LabelOf(s).Equals(name, StringComparison.OrdinalIgnoreCase)))
+            ?? throw new ArgumentException("no button " + name);
+        if (target is Button b) b.OnPointerClick(null);
+        else ((Toggle)target).OnPointerClick(null);
+    }
+
+    /// <summary>
+    /// Calls a public method of an active component, as a prefab's button would; arguments are
+    /// numbers, bools, strings or names of active objects.
+    /// </summary>
+    public static void Call(string text)
+    {
+        var words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var dot = words[0].LastIndexOf('.');
+        var typeName = dot < 0 ? null : words[0].Substring(0, dot);
+        var method = words[0].Substring(dot + 1);
+        var args = words.Skip(1).ToArray();
+        foreach (var c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+        {
+            if (typeName != null && c.GetType().Name != typeName) continue;
+            var m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+            if (m == null) continue;
+            var ps = m.GetParameters();
+            m.Invoke(c, args.Select((a, i) => Convert(a, ps[i].ParameterType)).ToArray());
+            return;
+        }
+        throw new ArgumentException("no active component with " + words[0]);
+    }
+
+    static object Convert(string a, System.Type t)
+    {
+        if (t == typeof(GameObject)) return GameObject.Find(a) ?? throw new ArgumentException("no object " + a);
+        if (typeof(Component).IsAssignableFrom(t)) return GameObject.Find(a)?.GetComponent(t) ?? throw new ArgumentException("no " + t.Name + " " + a);
+        if (t.IsEnum) return Enum.Parse(t, a, true);
+        return System.Convert.ChangeType(a, t, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    public static void TypeInto(string field, string text)
+    {
+        var f = OnScreen<Selectable>().FirstOrDefault(s => s.name.Equals(field, StringComparison.OrdinalIgnoreCase) && (s is InputField || s is TMP_InputField))
+            ?? throw new ArgumentException("no input field " + field);
+        if (f is InputField i) i.text = text;
+        else ((TMP_InputField)f).text = text;
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UniRx (plain): the project only imports the UniRx namespace; no members are called.
+namespace UniRx
+{
+    public static class Observable { }
+}
