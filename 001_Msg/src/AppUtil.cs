@@ -29,7 +29,7 @@ public static class AppUtil
         return lang.ToString().ToLowerInvariant();
     }
 
-    public static Vector2 NativeToUiPosition(Vector2 pos)
+    public static Vector2 NativeToUiPosition(this Vector2 pos)
     {
         return new Vector2(pos.x - NativeWidth / 2, NativeHeight / 2 - pos.y);
     }

@@ -23,6 +23,7 @@ public class Browser : MonoSingleton<Browser>
 
     public Transform PageTop;
     public CanvasGroup Curtain;
+    public Camera UiCamera;
 
     List<string> history_ = new List<string>();
     List<OpenModal> modals_ = new List<OpenModal>();

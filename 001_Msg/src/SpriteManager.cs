@@ -698,8 +698,8 @@ public class SpriteManager : RenderManager<SpriteManager, Msg.SpriteList>
 
             // create mesh data
             int count = info.Pos.Count == 16 ? 4 : 3;//頂点 = 4 , 座標 = 16
-            Vector3[] vertices = new Vector3[count];
-            Vector2[] uv = new Vector2[count];
+            Vector3[] vertices = new Vector3[4];
+            Vector2[] uv = new Vector2[4];
 
             for (int index_of_vertex = 0; index_of_vertex < count; index_of_vertex++)
             {
@@ -711,6 +711,12 @@ public class SpriteManager : RenderManager<SpriteManager, Msg.SpriteList>
 
                 uv[index_of_vertex].x = info.Pos[index_of_vertex * 4 + 2];
                 uv[index_of_vertex].y = info.Pos[index_of_vertex * 4 + 3];
+            }
+            // A triangle repeats its last corner, so the quad below draws it with one empty half.
+            if (count == 3)
+            {
+                vertices[3] = vertices[2];
+                uv[3] = uv[2];
             }
 
             Mesh msh = meshFilter.mesh;

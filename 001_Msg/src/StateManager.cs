@@ -24,14 +24,15 @@ public class StateManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A new instance of the State subclass named stateName.
+    /// A new instance of the State subclass named stateName; a name with no class (an end state)
+    /// gets a plain State that does nothing.
     /// </summary>
     public State CrateState(string stateName)
     {
         var type = typeof(State).Assembly.GetType(stateName);
         if (type == null || !typeof(State).IsAssignableFrom(type))
         {
-            throw new ArgumentException("no State class " + stateName);
+            return new State();
         }
         return (State)Activator.CreateInstance(type);
     }

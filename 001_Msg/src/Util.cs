@@ -41,6 +41,8 @@ public static class Util
     public static void SetMaterial(this Renderer renderer, Material material, int index)
     {
         var materials = renderer.sharedMaterials;
+        if (materials.Length <= index)
+            System.Array.Resize(ref materials, index + 1);
         materials[index] = material;
         renderer.sharedMaterials = materials;
     }

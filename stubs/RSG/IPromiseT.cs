@@ -11,7 +11,7 @@ namespace RSG
         void Done(Action<T> onResolved);
         void Done();
 
-        IPromise Catch(Action<Exception> onRejected);
+        IPromise<T> Catch(Action<Exception> onRejected);
         IPromise<T> Catch(Func<Exception, T> onRejected);
 
         IPromise<R> Then<R>(Func<T, IPromise<R>> onResolved);

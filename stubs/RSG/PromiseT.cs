@@ -110,13 +110,13 @@ namespace RSG
             Catch(ex => Promise.PropagateUnhandledException(this, ex));
         }
 
-        public IPromise Catch(Action<Exception> onRejected)
+        public IPromise<T> Catch(Action<Exception> onRejected)
         {
-            var resultPromise = new Promise();
-            ActionHandlers(resultPromise, v => resultPromise.Resolve(), ex =>
+            var resultPromise = new Promise<T>();
+            ActionHandlers(resultPromise, v => resultPromise.Resolve(v), ex =>
             {
                 onRejected(ex);
-                resultPromise.Resolve();
+                resultPromise.Resolve(default(T));
             });
             return resultPromise;
         }

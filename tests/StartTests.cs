@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Servers;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Boots the start's scene against the file server stand-in serving data/.
+/// </summary>
+public class StartTests : IDisposable
+{
+    readonly FileServer server_;
+    readonly List<string> pages_ = new List<string>();
+
+    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
+
+    public StartTests()
+    {
+        EngineLoop.Reset();
+        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "starttests_" + Guid.NewGuid().ToString("N"));
+        DataDownloader.InitializeDownloadQueueName.Clear();
+        DataDownloader.InitializeDownloadQueue.Clear();
+        InitializeScene.StartUrl = null;
+        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
+        var at = $"http://127.0.0.1:{server_.Port}/";
+        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
+        GameSetting.HostListUrl = at + "host_list_dra.txt";
+        GameSetting.CfsUrl = at;
+    }
+
+    public void Dispose()
+    {
+        server_.Stop();
+        EngineLoop.Reset();
+    }
+
+    string Page() => Browser.HasInstance && Browser.Instance.CurrentPage != null ? Browser.Instance.CurrentPage.name : null;
+
+    static void Click(Component root, string name) => root.transform.Find(name).GetComponent<Button>().OnPointerClick(null);
+
+    /// <summary>
+    /// Presses Start on the title selector and runs until the page is shown, noting the pages passed.
+    /// </summary>
+    void BootTo(InitializeScene scene, string page, Action eachFrame = null)
+    {
+        Click(scene.TitleSelector, "StartButton");
+        Assert.True(EngineLoop.RunUntil(() =>
+        {
+            eachFrame?.Invoke();
+            if (Page() != null && pages_.LastOrDefault() != Page()) pages_.Add(Page());
+            return Page() == page;
+        }, 3000));
+        EngineLoop.Run(60);
+    }
+
+    [Fact]
+    public void BootWaitsForStartLoadsEverySheetThenTitleLeadsToMenuWithCoins()
+    {
+        var scene = BootScene.Build();
+        EngineLoop.Run(120);
+        Assert.True(scene.DebugView.gameObject.activeSelf);
+        Assert.True(scene.TitleSelector.Locked);
+        Assert.Equal(BootScene.SheetManagers.Length, DataDownloader.InitializeDownloadQueue.Count);
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Monokuma, 120);
+
+        var steps = new List<string>();
+        var gauge = new List<float>();
+        BootTo(scene, "DraTitle", () =>
+        {
+            if (scene == null) return;
+            if (steps.LastOrDefault() != scene.ProgressText.text) steps.Add(scene.ProgressText.text);
+            gauge.Add(scene.ProgressSlider.value);
+        });
+        foreach (var t in BootScene.SheetManagers)
+            Assert.Contains(steps, s => s.StartsWith($"Initializing (Checking {t.Name.Replace("Manager", "").Replace("Ikusei", "")} data)"));
+        Assert.True(steps.FindLastIndex(s => s.StartsWith("Initializing")) < steps.FindIndex(s => s.StartsWith("Loading GamePages")));
+        Assert.Contains(steps, s => s.StartsWith("Loading DraViews"));
+        Assert.True(gauge.Distinct().Count() > BootScene.SheetManagers.Length);
+        Assert.Equal(new[] { "TitlePage", "DraTitle" }, pages_);
+
+        Click(Browser.Instance.CurrentPage.transform, "StartButton");
+        Assert.True(EngineLoop.RunUntil(() => Page() == "DraMenu", 600));
+        EngineLoop.Run(10);
+        Assert.Equal("120", Browser.Instance.CurrentPage.GetComponent<DraMenu>().MonokumaShirubaCoin.text);
+    }
+
+    [Fact]
+    public void UrlOptionBootsStraightToTheMainMenu()
+    {
+        InitializeScene.StartUrl = "DraMenu";
+        var scene = BootScene.Build();
+        EngineLoop.Run(10);
+        BootTo(scene, "DraMenu");
+        Assert.Equal(new[] { "DraMenu" }, pages_);
+        Assert.Equal(new[] { "DraMenu" }, Browser.Instance.GetHistory());
+    }
+}
