@@ -3,6 +3,7 @@
 // activated in scene order, so every Awake runs before any Start. Fields not set here get blanks.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -67,7 +68,11 @@ public static class BootScene
         }
         var scene = buildInitializeScene();
 
-        foreach (var go in roots_) Views.FillPlaceholders(go);
+        foreach (var go in roots_)
+        {
+            Views.FillPlaceholders(go);
+            foreach (var c in go.GetComponentsInChildren<MonoBehaviour>(true)) emptyArrays(c);
+        }
         foreach (var go in roots_) go.SetActive(true);
         return scene;
     }
@@ -126,6 +131,22 @@ public static class BootScene
         AddLabel(menu.ItemPool.gameObject, "Text", "");
         AddButton(menu.MenuPanel, "BackButton", "Back", menu.OnBackButtonClick);
         AddButton(menu.MenuPanel, "HideButton", "Hide", menu.OnHideButtonClick);
+    }
+
+    /// <summary>
+    /// Serialized arrays and lists the scene leaves unset are empty, never null, as Unity loads them.
+    /// </summary>
+    static void emptyArrays(MonoBehaviour c)
+    {
+        if (c.GetType().Assembly == typeof(GameObject).Assembly) return;
+        for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                var serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute));
+                if (!serialized || f.GetValue(c) != null) continue;
+                if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
     }
 
     static GameObject Root(string name)

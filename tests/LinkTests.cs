@@ -46,7 +46,8 @@ public class LinkTests
             if (GameSetting.DllEnabled) GameManager.Instance.Init(false);
 
             var view = gm.GetGameView<DraEventDramaUiView>();
-            Assert.True(EngineLoop.RunUntil(() => view.GetMode() == Msg.DraEventDrama.Types.Mode.Ready, 300));
+            // The peer answers on its own thread: frames run at real pace, up to five seconds.
+            Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return view.GetMode() == Msg.DraEventDrama.Types.Mode.Ready; }, 5000));
             Assert.True(view.GetState().Active);
             var sent = peer.ReceivedMessages.First(m => m.Name == "Msg.UpdateFrameData");
             Assert.Equal(7, Msg.UpdateFrameData.ParseFrom(sent.Body).SelectNo);

@@ -56,6 +56,7 @@ public class StartTests : IDisposable
             return Page() == page;
         }, 3000));
         EngineLoop.Run(60);
+        Assert.Empty(EngineLoop.Errors);
     }
 
     [Fact]
@@ -87,6 +88,18 @@ public class StartTests : IDisposable
         Assert.True(EngineLoop.RunUntil(() => Page() == "DraMenu", 600));
         EngineLoop.Run(10);
         Assert.Equal("120", Browser.Instance.CurrentPage.GetComponent<DraMenu>().MonokumaShirubaCoin.text);
+    }
+
+    [Fact]
+    public void EveryManagersSheetsAreLoadedAfterBoot()
+    {
+        BootTo(BootScene.Build(), "DraTitle");
+        var character = CharacterDataManager.Instance.GetCharacterById(1);
+        Assert.Equal("Akira", CommonTextManager.Instance.GetCharacterName(character.Name));
+        var skill = SkillDataManager.Instance.GetSkillBySkillId(DraIkuseiEnums.SkillId.SKILL_ID_TOSSHIN_1);
+        Assert.Equal("Charge", CommonTextManager.Instance.GetSkillName(skill.m_skillName));
+        Assert.Equal("Slime", EnemyDataManager.Instance.GetEnemyByID(1).name);
+        Assert.Equal("Move 1", IkuseiCardDataManager.Instance.GetCardListByCardId(1).m_ItemName);
     }
 
     [Fact]
