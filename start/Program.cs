@@ -116,7 +116,7 @@ public static class Program
                 else if (c is TMP_InputField tf) sb.AppendLine($"  <{tf.name}> \"{tf.text}\"");
                 else if (c is Slider s) sb.AppendLine($"  {s.name}: {s.value:0.00}");
                 else if (TextOf(c) is string text && text != "" && c.GetComponentInParent<Selectable>() == null)
-                    sb.AppendLine($"  {c.name}: {text.Replace("\n", " | ")}");
+                    sb.AppendLine($"  {c.transform.parent?.name}/{c.name}: {text.Replace("\n", " | ")}");
             }
         }
         return sb.ToString();
@@ -153,23 +153,32 @@ public static class Program
         var typeName = dot < 0 ? null : words[0].Substring(0, dot);
         var method = words[0].Substring(dot + 1);
         var args = words.Skip(1).ToArray();
-        foreach (var c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+        foreach (var c in OnScreen<MonoBehaviour>().Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()))
         {
             if (typeName != null && c.GetType().Name != typeName) continue;
             var m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null) continue;
             var ps = m.GetParameters();
-            m.Invoke(c, args.Select((a, i) => Convert(a, ps[i].ParameterType)).ToArray());
+            var values = args.Select((a, i) => Convert(c, a, ps[i].ParameterType)).ToArray();
+            if (values.Contains(null)) continue;
+            m.Invoke(c, values);
             return;
         }
-        throw new ArgumentException("no active component with " + words[0]);
+        throw new ArgumentException("no active component with " + text);
     }
 
-    static object Convert(string a, System.Type t)
+    /// <summary>
+    /// An object argument is looked up in the component's own hierarchy, as a prefab's button passes
+    /// an object of its prefab; null when it is not there.
+    /// </summary>
+    static object Convert(Component c, string a, System.Type t)
     {
-        if (t == typeof(GameObject)) return GameObject.Find(a) ?? throw new ArgumentException("no object " + a);
-        if (typeof(Component).IsAssignableFrom(t)) return GameObject.Find(a)?.GetComponent(t) ?? throw new ArgumentException("no " + t.Name + " " + a);
+        if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+        {
+            var go = c.GetComponentsInChildren<Transform>().FirstOrDefault(x => x.name == a)?.gameObject;
+            return go == null || t == typeof(GameObject) ? go : (object)go.GetComponent(t);
+        }
         if (t.IsEnum) return Enum.Parse(t, a, true);
         return System.Convert.ChangeType(a, t, System.Globalization.CultureInfo.InvariantCulture);
     }

@@ -9,22 +9,23 @@ public class FrameworkTests
 {
     static string ViewsDir([CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), "..", "views");
 
-    // The app frame as the boot scene holds it: ResourceCache, MyGamePad and Browser singletons.
+    // The boot scene as the start builds it (Browser, ResourceCache, DRACoinManager, GachaSystem, ...),
+    // left waiting at its title selector.
     static Browser Boot()
     {
         EngineLoop.Reset();
         EngineLoop.ViewsDir = ViewsDir();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "fwtests_" + System.Guid.NewGuid().ToString("N"));
-        new GameObject("ResourceCache").AddComponent<ResourceCache>();
-        new GameObject("MyGamePad").AddComponent<MyGamePad>();
-        return new GameObject("Browser").AddComponent<Browser>();
+        BootScene.Build();
+        EngineLoop.Step();
+        return Browser.Instance;
     }
 
     [Fact]
     public void GoToShowsDraMenuWithCoinsAndBackReturns()
     {
         var browser = Boot();
-        var coins = new GameObject("DRACoinManager").AddComponent<DRACoinManager>();
+        var coins = DRACoinManager.Instance;
         coins.SetDataByEnum(CoinType.Monokuma, 12);
         coins.SetDataByEnum(CoinType.GoldMonokuma, 3);
         coins.SetDataByEnum(CoinType.Monomi, 7);
@@ -82,9 +83,6 @@ public class FrameworkTests
     public void GachaStatesRunPreUpdateUpdatePostUpdate()
     {
         Boot();
-        var system = new GameObject("GachaSystem");
-        system.AddComponent<StateManager>();
-        system.AddComponent<GachaSystem>();
         var host = new GameObject("Gacha");
         host.SetActive(false);
         var state = host.AddComponent<GachaState>();

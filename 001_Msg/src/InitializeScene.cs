@@ -348,6 +348,7 @@ public class InitializeScene : MonoBehaviour
 
 	private void setupDebugFunction()
 	{
-        
+		G.LoadAll();
+		GameDebugMenuListener.Init();
 	}
 }
