@@ -31,6 +31,7 @@ public static class BootScene
     public static InitializeScene Build()
     {
         roots_ = new List<GameObject>();
+        BoardScene.Join();
 
         Root<ResourceCache>("ResourceCache");
         var browser = Root<Browser>("Browser");
@@ -44,6 +45,7 @@ public static class BootScene
         Root<FileSystemWrapper>("FileSystemWrapper");
         Root<PlayerSlot>("PlayerSlot");
         Root<HidController>("HidController");
+        Root<Cfs.Downloader>("CfsDownloader");
         Root<MyGamePad>("MyGamePad");
         var audio = Root<AudioSystem>("AudioSystem");
         audio.Bgm = Child<AudioSource>(audio.gameObject, "Bgm");
@@ -56,7 +58,11 @@ public static class BootScene
         Root<GameMainParameter>("GameMainParameter");
         Root<DRAUserData>("DRAUserData");
         Root<DRACoinManager>("DRACoinManager");
-        Root<DraUsamiFileManager>("DraUsamiFileManager");
+        Views.Apply(Root<EffectSpawnManager>("EffectSpawnManager").gameObject, "EffectSpawnManager");
+        var usami = Root<DraUsamiFileManager>("DraUsamiFileManager");
+        typeof(DraUsamiFileManager).GetField("OriUsamiCSVFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(usami, new TextAsset(System.IO.File.ReadAllText(DataFile("UsamiFlower.csv"))));
+        // The master tables (debug menu rows) ship as a local pack; a content download replaces it.
+        Game.G.FileSystem = new Game.UnionFileSystem(new Game.IFileSystem[] { new PackFileSystem(DataFile("master.tp")) });
         var gacha = Root("GachaSystem");
         gacha.AddComponent<StateManager>();
         gacha.AddComponent<GachaSystem>();
@@ -65,6 +71,7 @@ public static class BootScene
             var m = Root(t.Name);
             m.AddComponent(t);
             if (t != typeof(DataManager)) t.GetField("DataLink").SetValue(m.GetComponent(t), t.Name);
+            Views.Apply(m, t.Name);
         }
         var scene = buildInitializeScene();
 
@@ -148,6 +155,11 @@ public static class BootScene
                 else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
             }
     }
+
+    /// <summary>
+    /// A file of data/, the folder beside views/.
+    /// </summary>
+    static string DataFile(string name) => System.IO.Path.Combine(EngineLoop.ViewsDir, "..", "data", name);
 
     static GameObject Root(string name)
     {

@@ -15,7 +15,7 @@ using TMPro;
 
 public static class Program
 {
-    const string Help = "commands: click NAME|TEXT, call [Type.]Method [args], key KEY, type FIELD TEXT, wait N, show, quit";
+    const string Help = "commands: click NAME|TEXT, call [Type[#N].]Method [args], key KEY, type FIELD TEXT, wait N, show, quit";
 
     public static void Main(string[] args)
     {
@@ -135,6 +135,14 @@ public static class Program
     /// </summary>
     public static void Click(string name)
     {
+        // A debug menu item (Item:N) is chosen by its name or its text.
+        var item = OnScreen<Transform>().FirstOrDefault(t => t.name.StartsWith("Item:") && t.parent == DebugMenu.Instance.MenuPanel.transform &&
+            (t.name == name || LabelOf(t).Equals(name, StringComparison.OrdinalIgnoreCase)));
+        if (item != null)
+        {
+            DebugMenu.Instance.OnItemClick(item.gameObject);
+            return;
+        }
         var target = OnScreen<Selectable>().FirstOrDefault(s => (s is Button || s is Toggle) &&
             (s.name.Equals(name, StringComparison.OrdinalIgnoreCase) || LabelOf(s).Equals(name, StringComparison.OrdinalIgnoreCase)))
             ?? throw new ArgumentException("no button " + name);
@@ -153,7 +161,10 @@ public static class Program
         var typeName = dot < 0 ? null : words[0].Substring(0, dot);
         var method = words[0].Substring(dot + 1);
         var args = words.Skip(1).ToArray();
-        foreach (var c in OnScreen<MonoBehaviour>().Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()))
+        // Type#N picks the N-th (from 0) such component, e.g. one card of a list.
+        var skip = typeName != null && typeName.Contains('#') ? int.Parse(typeName.Split('#')[1]) : 0;
+        typeName = typeName?.Split('#')[0];
+        foreach (var c in OnScreen<MonoBehaviour>().Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()).Distinct())
         {
             if (typeName != null && c.GetType().Name != typeName) continue;
             var m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
@@ -161,7 +172,7 @@ public static class Program
             if (m == null) continue;
             var ps = m.GetParameters();
             var values = args.Select((a, i) => Convert(c, a, ps[i].ParameterType)).ToArray();
-            if (values.Contains(null)) continue;
+            if (values.Contains(null) || skip-- > 0) continue;
             m.Invoke(c, values);
             return;
         }

@@ -73,6 +73,8 @@ public class MessageTests
         var pack = new PackFileSystem(Pack(("master/a_DebugMenuInfo.pb", PbTable(menu)), ("master/a_I18nMessage.pb", PbTable(m1, m2, m3))));
         RogueFileSystem.Init(new Game.IFileSystem[] { pack });
         Game.G.FileSystem = RogueFileSystem.Instance;
+        // G indexes the .pb files once a process; forget an index an earlier test built.
+        typeof(Game.G).GetField("filenameDict_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 
         Game.G.LoadAll();
 

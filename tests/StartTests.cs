@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Servers;
 using UnityEngine;
@@ -26,6 +27,7 @@ public class StartTests : IDisposable
         DataDownloader.InitializeDownloadQueueName.Clear();
         DataDownloader.InitializeDownloadQueue.Clear();
         InitializeScene.StartUrl = null;
+        ForgetPbIndex();
         server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
         var at = $"http://127.0.0.1:{server_.Port}/";
         GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
@@ -37,7 +39,13 @@ public class StartTests : IDisposable
     {
         server_.Stop();
         EngineLoop.Reset();
+        ForgetPbIndex();
     }
+
+    /// <summary>
+    /// G indexes the .pb files once a process: another test's pack must not be seen through it.
+    /// </summary>
+    static void ForgetPbIndex() => typeof(Game.G).GetField("filenameDict_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
     string Page() => Browser.HasInstance && Browser.Instance.CurrentPage != null ? Browser.Instance.CurrentPage.name : null;
 

@@ -254,6 +254,7 @@ public class CharacterStatusModal : Modal
         // before the training data is dropped, so the saved state holds neither.
         DRAUserData.Instance.IkuseiData.CardLog.ClearAllEffectTime();
         DRAUserData.Instance.IkuseiData.DoSave(false);
+        UsamiManager.Instance.ReadIkuseiUsamiRecord();
         DRAUserData.Instance.ClearIkuseiData();
         string emptySceneName = "EmptyScene";
         // An empty scene is loaded completely before moving to the title, which unloads the

@@ -149,9 +149,8 @@ public class DRACoinManager : MonoBehaviour
     {
         string targetEnumString = Enum.ToObject(typeof(T), key).ToString();
 
-        // The comparison is strict, so a balance equal to targetAmount returns false: a balance of
-        // 10 against a target of 10 fails.
-        return coinDictionary[targetEnumString] > targetAmount;
+        // A balance equal to targetAmount is enough.
+        return coinDictionary[targetEnumString] >= targetAmount;
     }
 
     void updateCoinUIByType(CoinType coinType)

@@ -24,9 +24,13 @@ public class DRAUserData : MonoSingleton<DRAUserData>
         this.IkuseiData = new CharacterIkuseiData();
         this.BattleData = new CharacterBattleData();
     }
+    /// <summary>
+    /// Loads the training run in progress, if any; without one no earlier run's board state is kept.
+    /// </summary>
     public void CheckDataAndLoad()
     {
-
+        if (!this.IkuseiData.DoLooadAll(true))
+            this.IkuseiData.InGameData = null;
     }
 
     public void StartNewIkuseiCharacter(int characterId, DraIkuseiEnums.CardRarity cardRarity)
@@ -253,9 +257,9 @@ public class DRAUserData : MonoSingleton<DRAUserData>
             {
                 saveCombie  = new SaveCombie().SetToJson(saveData);
                 // EndIkuseiChara is a '|'-separated list of finished character file names, for
-                // example "ikusei_card_rarity_n_12|". The substring check keeps a name from being
-                // appended twice on repeated saves.
-                if (!PrefsFormatter.GetString("EndIkuseiChara", "").Contains(fileName))
+                // example "ikusei_card_rarity_n_12|". The check keeps a name from being appended
+                // twice on repeated saves.
+                if (!PrefsFormatter.GetString("EndIkuseiChara", "").Split('|').Contains(fileName))
                 {
                     PrefsFormatter.SetString("EndIkuseiChara", PrefsFormatter.GetString("EndIkuseiChara", "") + fileName + "|");
                 }
@@ -280,7 +284,7 @@ public class DRAUserData : MonoSingleton<DRAUserData>
             }
             else
             {
-                if (PrefsFormatter.GetString("EndIkuseiChara", "").Contains((fileName)))
+                if (PrefsFormatter.GetString("EndIkuseiChara", "").Split('|').Contains(fileName))
                 {
                     // The entry is removed together with its trailing '|' so the remaining list
                     // keeps the "name|" layout that DoSave appends.
@@ -313,7 +317,7 @@ public class DRAUserData : MonoSingleton<DRAUserData>
                 // An out-game file is only read if its name was registered in EndIkuseiChara by
                 // DoSave(false). Otherwise this returns false and leaves the current data
                 // untouched.
-                if (!PrefsFormatter.GetString("EndIkuseiChara", "").Contains((fileName)))
+                if (!PrefsFormatter.GetString("EndIkuseiChara", "").Split('|').Contains(fileName))
                 {
                     return false;
                 }
@@ -628,6 +632,8 @@ public class DRAUserData : MonoSingleton<DRAUserData>
                 {
                     this.EquipmentBag.Remove(this.EquipmentBag.Where(e => e.m_EquipmentName == equipName).ElementAt(0));
                 }
+
+                this.SaveEquipmentData();
             }
         }
 

@@ -345,7 +345,7 @@ public class DebugMenuView : BaseGameView<SpFocus>
             req.StopKotodamaSelect = true;
         }
 
-        string stopPreparationStr = stopPreparation ? "?StopPreparation=true" : string.Empty;
+        string stopPreparationStr = stopPreparation ? "&StopPreparation=true" : string.Empty;
         var url = $"drs///TitlePage?scene={chapter}:{scene}:0" + stopPreparationStr;
 
         // 「インストーラ起動後」にgotoメニューで前回起動URLに戻れなくする対策

@@ -290,11 +290,10 @@ public class DraBattlePartyMemberSelectModal : Modal
 						type_ = TypeRareBackgrounds[j];
 					}
 					button.SetChar(j, type_, icon);
-					// A rarity unlocks when the stored EndIkuseiChara string contains the key
-					// lowercase-rarity_id. Because this is a substring test, an id of 1 also
-					// matches a stored id of 12.
+					// A rarity unlocks when the '|'-separated EndIkuseiChara list holds the key
+					// lowercase-rarity_id.
 					string cid = $"{rare.ToString().ToLower()}_{list[i].m_ID}";
-					if (PrefsFormatter.GetString("EndIkuseiChara","").Contains(cid))
+					if (PrefsFormatter.GetString("EndIkuseiChara","").Split('|').Contains(cid))
 					{
 						button.SetUnlockByRare(rare);
 					}

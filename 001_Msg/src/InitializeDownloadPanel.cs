@@ -29,8 +29,8 @@ public class InitializeDownloadPanel : MonoBehaviour
 	public static IEnumerator InitializeFileSystem()
 	{
 		var fsList = new List<IFileSystem>();
-		// The CFS file system is always first, with packs following in PackageType enum order.
-		fsList.Add(new CfsFileSystem(cfs_));
+		// Packs in PackageType enum order, then the CFS last: later entries win, so the CFS files
+		// downloaded because they differ from the initial pack replace the packed ones.
 
 		if (GameSetting.EnableDownload)
 		{
@@ -64,6 +64,7 @@ public class InitializeDownloadPanel : MonoBehaviour
 			}
 		}
 
+		fsList.Add(new CfsFileSystem(cfs_));
 		RogueFileSystem.Init(fsList.ToArray());
 	}
 

@@ -240,8 +240,8 @@ public class InitializeScene : MonoBehaviour
 		var cnt = 1f;
 		var total = 30;
 		var fileCount = dirHashList.Count();
-		// Integer division; with fewer than 30 files it is 0, and the modulo below then throws.
-		var updateInterval = fileCount / total;
+		// At least 1, so fewer than 30 files still redraw the gauge.
+		var updateInterval = System.Math.Max(1, fileCount / total);
 
 		var sw = new System.Diagnostics.Stopwatch();
 		var writeCounter = 0;

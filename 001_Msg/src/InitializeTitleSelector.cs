@@ -112,7 +112,7 @@ public class InitializeTitleSelector : MonoBehaviour
     {
         PrefsFormatter.SetBool(PrefsKeyAutostart, AutostartToggle.isOn);
         PrefsFormatter.SetBool(PrefsKeyUsePad, UsePadToggle.isOn);
-        PrefsFormatter.SetBool(PrefsKeyUseDLL, true);
+        PrefsFormatter.SetBool(PrefsKeyUseDLL, UseDLLToggle.isOn);
 
         PrefsFormatter.SetBool(PrefsKeyForceUpdateGoogleData, ForceUpdateGoogleDataToggle.isOn);
         if (!AllowGoogleDataCatchToggle.isOn)

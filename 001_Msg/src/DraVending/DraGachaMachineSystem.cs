@@ -147,7 +147,7 @@ namespace DraVending
                     //該当するキャラをランダムで抽選
                     isCard = true;
                     // Entries named ダミー are never drawn.
-                    var GetCharacter = CharacterDataManager.Instance.GetNPCListByCardRarity(DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N).FindAll(x => x.Name != "ダミー").ToList();
+                    var GetCharacter = CharacterDataManager.Instance.GetNPCListByCardRarity((DraIkuseiEnums.CardRarity)rarity).FindAll(x => x.Name != "ダミー").ToList();
                     var index = Random.Range(0, GetCharacter.Count);
                     t_rewardID =GetCharacter[index].m_Id;                    
 
@@ -170,7 +170,7 @@ namespace DraVending
             {
                 return 1;
             }
-            else if (min.ToString().IndexOf(".") < 0)
+            else if (min.ToString(System.Globalization.CultureInfo.InvariantCulture).IndexOf(".") < 0)
             {
                 // An integer-valued min prints without ".", which gives multiplier 10^0 = 1.
                 return 0;
@@ -179,7 +179,7 @@ namespace DraVending
             {
                 // Counts the characters after "." in the float's text. For 0.01 that is ".01",
                 // which gives 2.
-                return min.ToString().Substring(min.ToString().IndexOf(".")).Length - 1;
+                return min.ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(min.ToString(System.Globalization.CultureInfo.InvariantCulture).IndexOf(".")).Length - 1;
             }
         }
     }

@@ -48,21 +48,18 @@ namespace DraVending
             {
                 rareCardTmp = "s";
             }
-            // D3 pads to three digits, e.g. R with ID 7 gives "card_s_007". IDs of 1000 or more
+            // D3 pads to three digits, e.g. R with ID 7 gives "card_r_007". IDs of 1000 or more
             // keep all their digits.
-            var name = "card_"+rareCardTmp +"_"+ reward.RewardID.ToString("D3");
+            var name = "card_"+reward.Rarity.ToString().Split('_').Last().ToLower() +"_"+ reward.RewardID.ToString("D3");
 
-            // S and U both reach "u" and only log. No sprite is set for them.
+            // S and U both reach "u" and swing.
             if (rareCardTmp == "u")
             {
                 Debug.Log("swing Card = " + name);
             }
-            else 
-            {
-                CardImg.sprite = CharacterDataManager.Instance.GetcharacterCardCatchById(name);
-                debugCardInfoText.text = name;
+            CardImg.sprite = CharacterDataManager.Instance.GetcharacterCardCatchById(name);
+            debugCardInfoText.text = name;
 
-            }
 
             // Waits for the tap, then closes. That resolves the promise the machine modal is
             // waiting on.

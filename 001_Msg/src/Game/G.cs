@@ -126,10 +126,12 @@ namespace Game
     }
 
     /// <summary>
-    /// Tables load in a fixed order, and the first call also builds the file name index.
+    /// Tables load in a fixed order from the current FileSystem, whose file name index each call
+    /// builds anew.
     /// </summary>
     public static void LoadAll()
     {
+      filenameDict_ = null;
       loadDebugMenuInfo();
       loadSpRemoteDebug();
       loadI18nMessage();

@@ -65,7 +65,7 @@ namespace Cfs
                     }
                     // For example, with a total of 200, 100 already done, and a 50-byte file at
                     // 0.5, this gives (100 + 25) / 200 = 0.625.
-                    var p = (downloadedSize + fi.OrigSize * progress) / totalSize;
+                    var p = (downloadedSize + fi.Size * progress) / totalSize;
                     progressCallback((float)p);
                 }
             };
@@ -136,7 +136,7 @@ namespace Cfs
         {
             Debug.Log("WWW get from " + url);
             var getter = url.StartWWW()
-                .Then(www => www.text)
+                .Then(www => www.error == null ? www.text : throw new Exception(url + ": " + www.error))
                 .Catch(ex =>
                 {
                     Debug.LogException(ex);
@@ -159,6 +159,7 @@ namespace Cfs
                 yield return httpGet(param_.BaseUrl + "tag/" + param_.Tag)
                     .Then(txt =>
                     {
+                        if (txt == null) return;
                         hashStr = txt.Trim();
                         if (param_.CacheTagFile)
                         {
@@ -167,6 +168,8 @@ namespace Cfs
                     }).AsCoroutine();
             }
 
+            // A tag the server does not have stops the download here, before anything is marked done.
+            if (hashStr == null) throw new Exception("CFS tag not found: " + param_.Tag);
             // The tag holds one hash per line. Blank lines are dropped.
             var hashs = hashStr.Split('\n').Select(s => s.Trim()).Where(s => s != "").ToArray();
             cfs_ = new Cfs(param_.LocalRoot, new Uri(param_.BaseUrl), hashs);
