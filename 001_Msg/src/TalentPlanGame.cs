@@ -150,6 +150,14 @@ public class TalentPlanGame : Page
         Browser.ShowModal("CharacterStatusModal");
     }
 
+    /// <summary>
+    /// The player finishes the run before the turns are used up.
+    /// </summary>
+    public void EndGame()
+    {
+        DRAGameMaster.Instance.GameEnd();
+    }
+
     private void ShowOperations()
     {
         OperationsCanvasGroup.alpha = 1f;

@@ -1,0 +1,242 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Servers;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The training run: from the main menu to the board scene the start builds, through the page and
+/// modals as a player drives them.
+/// </summary>
+public class BoardTests : IDisposable
+{
+    readonly FileServer server_;
+
+    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
+
+    public BoardTests()
+    {
+        EngineLoop.Reset();
+        Input.ResetState();
+        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "boardtests_" + Guid.NewGuid().ToString("N"));
+        PlayerPrefs.DeleteAll();
+        DataDownloader.InitializeDownloadQueueName.Clear();
+        DataDownloader.InitializeDownloadQueue.Clear();
+        InitializeScene.StartUrl = "DraMenu";
+        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
+        var at = $"http://127.0.0.1:{server_.Port}/";
+        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
+        GameSetting.HostListUrl = at + "host_list_dra.txt";
+        GameSetting.CfsUrl = at;
+    }
+
+    public void Dispose()
+    {
+        server_.Stop();
+        EngineLoop.Reset();
+    }
+
+    static string Page() => Browser.HasInstance && Browser.Instance.CurrentPage != null ? Browser.Instance.CurrentPage.name : null;
+
+    static T Modal<T>() where T : Component => Browser.Instance.PageTop.GetComponentsInChildren<T>().LastOrDefault();
+
+    static void Until(Func<bool> cond, int frames = 1200) => Assert.True(EngineLoop.RunUntil(cond, frames), string.Join("\n", EngineLoop.Errors));
+
+    /// <summary>
+    /// Boots to the main menu, opens training, picks the character in its series tab at the rarity and
+    /// confirms: the board scene loads and its page opens.
+    /// </summary>
+    static void StartRun(int characterId, DraIkuseiEnums.CardRarity rare, string[] mainMap = null)
+    {
+        var scene = BootScene.Build();
+        scene.TitleSelector.transform.Find("StartButton").GetComponent<Button>().OnPointerClick(null);
+        Until(() => Page() == "DraMenu", 3000);
+        if (mainMap != null)
+            MapDataManager.Instance.dataCore[MapName.MainMap] = mainMap.Select((r, i) => (r, i)).ToDictionary(x => x.i, x => x.r.Split(',').ToList());
+        EngineLoop.Run(30);
+        Browser.Instance.CurrentPage.GetComponent<DraMenu>().GoToTalentPlanMenu();
+        Until(() => Page() == "TalentPlanMenu");
+        var select = Browser.Instance.CurrentPage.GetComponent<SelectBaseCharacter>();
+        var character = CharacterDataManager.Instance.GetCharacterById(characterId);
+        select.ShowView((int)character.Tag - 1);
+        var panel = select.AllCharacterButtons.First(p => p.gameObject.activeSelf && p.Data.m_ID == characterId);
+        panel.characterPack[(int)rare].button.OnPointerClick(null);
+        Until(() => Modal<TalentDevelopConfirm>() != null);
+        Modal<TalentDevelopConfirm>().Ok();
+        Until(() => Page() == "TalentPlanGame" && TalentPlanGame.Instance != null);
+        LoadingModal.Instance.CloseModal(); // the end of its closing animation
+        EngineLoop.Run(30);
+    }
+
+
+    /// <summary>
+    /// Clicks the tile: the mouse over it and its button pressed for a frame.
+    /// </summary>
+    static void ClickTile(Masu masu)
+    {
+        Input.mousePosition = BoardScene.ScreenPointOf(masu);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Step();
+        Input.SetMouseButton(0, false);
+        EngineLoop.Step();
+    }
+
+    /// <summary>
+    /// Answers yes to stopping and closes each status change once its animation would have ended, until
+    /// the turn is over.
+    /// </summary>
+    static void StopHere(int turnsBefore) => Until(() =>
+    {
+        var ask = Modal<YesNoDialogueModal>();
+        if (ask != null) { ask.Yse(); ask.DoClose(); }
+        Modal<CharacterStatusChangeModal>()?.DoClose();
+        return DRAGameMaster.Instance.RemainTurn < turnsBefore;
+    });
+
+    static Masu Tile(MasuType type) => MasuSelecter.Instance.GetAllMasuList().First(m => m.masuType == type);
+
+    /// <summary>
+    /// Opens the dice dialog from the page and throws; the throw animation ends.
+    /// </summary>
+    static void ThrowDice(int result)
+    {
+        DRAGameMaster.Instance.DebugDiceResult = result;
+        TalentPlanGame.Instance.GoThrowDice();
+        EngineLoop.Run(5);
+        ThrowDiceModal.Instance.DiceButton.OnPointerClick(null);
+        ThrowDiceModal.Instance.Dice.AnimationEnd();
+        EngineLoop.Run(5);
+    }
+
+    const string SmallBoard = "Friend_1|0,Friend_1|0,Level_1|0,Event_1|0,Event_1|0,Start_1|0";
+
+    [Fact]
+    public void ChosenCharacterStartsAtLevelOneOnTheBoard()
+    {
+        StartRun(2, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_R);
+        var data = DRAUserData.Instance.IkuseiData;
+        Assert.Equal(2, data.CharacterInfo.m_ID);
+        Assert.Equal(DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_R, data.CharacterInfo.CardRarity);
+        Assert.Equal(1, data.Property.BaseProperty.m_Lv);
+        Assert.Equal("Lv.1", TalentPlanGame.Instance.LevelText.text);
+        Assert.Equal(MasuType.Start_1, DRAGameMaster.Instance.Player.currentStopMasu.masuType);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void ThrownDiceMovesToALevelTileWhichRaisesTheLevelSpendsASavedTurn()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard });
+        var data = DRAUserData.Instance.IkuseiData;
+        int turns = DRAGameMaster.Instance.RemainTurn, hp = data.Property.BaseProperty.GetHp();
+        ThrowDice(3);
+        Assert.Equal(3, DRAGameMaster.Instance.canMoveAmount);
+        var level = Tile(MasuType.Level_1);
+        ClickTile(level);
+        StopHere(turns);
+        Assert.Same(level, DRAGameMaster.Instance.Player.currentStopMasu);
+        Assert.True(data.Property.BaseProperty.GetLv() > 1);
+        Assert.True(data.Property.BaseProperty.GetHp() > hp);
+        var lv = data.Property.BaseProperty.GetLv();
+
+        // Back later: the saved run is read and the board puts the player where the run stopped.
+        DRAUserData.Instance.IkuseiData = new DRAUserData.CharacterIkuseiData();
+        var board = DRAGameMaster.Instance;
+        Browser.ShowModal("TalentDevelopConfirm");
+        EngineLoop.Run(2);
+        Modal<TalentDevelopConfirm>().GoGame("DraMainGame");
+        Until(() => DRAGameMaster.Instance != board && DRAGameMaster.Instance.Player != null && Page() == "TalentPlanGame");
+        LoadingModal.Instance.CloseModal();
+        EngineLoop.Run(30);
+        Assert.Equal(turns - 1, DRAGameMaster.Instance.RemainTurn);
+        Assert.Equal(level.uId, DRAGameMaster.Instance.Player.currentStopMasu.uId);
+        Assert.Equal(MasuType.Level_1, DRAGameMaster.Instance.Player.currentStopMasu.masuType);
+        Assert.Equal(lv, DRAUserData.Instance.IkuseiData.Property.BaseProperty.GetLv());
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void MoveCardMovesItsNumberWithoutTheDice()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard });
+        var bag = DRAUserData.Instance.IkuseiData.CardBag;
+        bag.AddCard(IkuseiCardDataManager.Instance.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_Susumu_3).GetSimpleCard());
+        int turns = DRAGameMaster.Instance.RemainTurn;
+        TalentPlanGame.Instance.OpenCardBag();
+        EngineLoop.Run(2);
+        var cards = Modal<CardItemBackpackModal>();
+        cards.buttons[0].OnPointerClick(null);
+        cards.OnUseCard();
+        cards.DoClose();
+        EngineLoop.Run(5);
+        Assert.Empty(bag.GetCardBag());
+        Assert.Equal(3, DRAGameMaster.Instance.canMoveAmount);
+        var level = Tile(MasuType.Level_1);
+        ClickTile(level);
+        StopHere(turns);
+        Assert.Same(level, DRAGameMaster.Instance.Player.currentStopMasu);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void ShopSellsEquipmentForTheRunsCoinsAndRefusesWithTooFew()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard.Replace("Level_1", "EquipmentShop_1") });
+        ThrowDice(3);
+        ClickTile(Tile(MasuType.EquipmentShop_1));
+        Until(() =>
+        {
+            var ask = Modal<YesNoDialogueModal>();
+            if (ask != null) { ask.Yse(); ask.DoClose(); }
+            Modal<CharacterStatusChangeModal>()?.DoClose();
+            return Modal<IkuseEquipmentShopModal>() != null;
+        });
+        var shop = Modal<IkuseEquipmentShopModal>();
+        var item = shop.GetComponentsInChildren<IkuseEquipmentInfo>().First(i => !i.isCard);
+        var name = item.EquipName.text;
+        int price = int.Parse(item.Price.text);
+        var gear = DRAUserData.Instance.IkuseiData.EquipmentInfo;
+        string[] worn() => new[] { gear.Weapon, gear.HeadGear, gear.Armor, gear.Shoes, gear.Accessory }.Select(e => e.m_EquipmentName).ToArray();
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, price - 1);
+        item.OnClick();
+        shop.OnBuyBtnClick();
+        Assert.Equal(price - 1, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+        Assert.DoesNotContain(name, worn());
+
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, price + 5);
+        shop.OnBuyBtnClick();
+        Assert.Equal(5, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+        Assert.Contains(name, worn());
+        EngineLoop.Run(1);
+        Assert.DoesNotContain(shop.GetComponentsInChildren<IkuseEquipmentInfo>(), i => i.EquipName.text == name);
+        Assert.Equal("5", TalentPlanGame.Instance.CoinText.text);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void EndedRunIsArchivedAndUnlockedForBattle()
+    {
+        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+        TalentPlanGame.Instance.EndGame();
+        EngineLoop.Run(2);
+        var status = Modal<CharacterStatusModal>();
+        Assert.True(status.isGameEnd);
+        status.EndIkusei();
+        EngineLoop.Run(2);
+        var ask = Modal<YesNoDialogueModal>();
+        ask.Yse();
+        ask.DoClose();
+        Until(() => Page() == "DraTitle" && DRAGameMaster.Instance == null);
+        Assert.Contains("ikusei_card_rarity_s_3", PrefsFormatter.GetString("EndIkuseiChara", "").Split('|'));
+        var archived = new DRAUserData.CharacterIkuseiData();
+        archived.SetIkuseiCharacter(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+        Assert.True(archived.DoLooadAll(false));
+        Assert.Equal(1, archived.Property.BaseProperty.GetLv());
+        Assert.Equal("", PrefsFormatter.GetString("CurrentIkuseiCharacter", ""));
+        Assert.Empty(EngineLoop.Errors);
+    }
+}
