@@ -239,4 +239,39 @@ public class BoardTests : IDisposable
         Assert.Equal("", PrefsFormatter.GetString("CurrentIkuseiCharacter", ""));
         Assert.Empty(EngineLoop.Errors);
     }
+
+    [Fact]
+    public void SkillLevelIsLearnedForItsFragmentsAndNotWithTooFew()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N);
+        TalentPlanGame.Instance.OpenCharacterStatus();
+        EngineLoop.Run(2);
+        Modal<CharacterStatusModal>().CharacterSkill();
+        EngineLoop.Run(2);
+        var modal = Modal<CharacterSkillModal>();
+        var row = modal.CurrentSkillButtonList[0];
+        var next = row.AllLvData[row.CurrentLevel + 1];
+        var colours = new[] { FragmentType.Red, FragmentType.Blue, FragmentType.Green };
+        int[] cost = { next.m_FragmentRed, next.m_FragmentBlue, next.m_FragmentGreen };
+        void Give(int extra) { for (int i = 0; i < 3; i++) DRACoinManager.Instance.SetDataByEnum(colours[i], Math.Max(0, cost[i] + extra)); }
+        void Answer() => Until(() => { var ask = Modal<YesNoDialogueModal>(); ask?.Yse(); ask?.DoClose(); return ask != null; });
+        var learned = DRAUserData.Instance.IkuseiData.LearnedSkills.LeranedSkills;
+        Give(0);
+        row.AddLevel();
+        Give(-1);
+        modal.LearnSkill();
+        Answer();
+        EngineLoop.Run(2);
+        Assert.DoesNotContain(learned, s => s.GroupId == next.GroupId && s.GetSkillLevel() == next.m_Level);
+        Assert.Equal(cost[0] - 1, DRACoinManager.Instance.GetDataByEnum(FragmentType.Red));
+
+        Give(1);
+        modal.SGPC.Y_ButtonDownAction(); // learn pressed on the pad
+        Answer();
+        EngineLoop.Run(2);
+        Answer();
+        Assert.Contains(learned, s => s.GroupId == next.GroupId && s.GetSkillLevel() == next.m_Level);
+        Assert.All(colours, c => Assert.Equal(1, DRACoinManager.Instance.GetDataByEnum(c)));
+        Assert.Empty(EngineLoop.Errors);
+    }
 }

@@ -188,7 +188,7 @@ public class BattleSystem : MonoBehaviour
         switch (currentStrategy)
         {
             case BattleAutoStrategy.STRATEGY_NOSKILL:
-                SetSelectedNormalAttack();
+                PlayerAutoNormalAttack();
                 break;
             case BattleAutoStrategy.STRATEGY_POWER:
                 // POWER picks a random affordable SPORTS or INTELLI skill, and falls back to a
@@ -202,16 +202,16 @@ public class BattleSystem : MonoBehaviour
                     List<DraCharacterSkill.SkillNamePack> usableSkill = powerSkills.Where((item) => item.GetBase().m_MpCost <= currentCp).ToList();
                     if (usableSkill.Count > 0)
                     {
-                        // The skill path moves straight to the next character, while the attack
-                        // fallback still opens target selection.
+                        // The skill path moves straight to the next character; the attack
+                        // fallback picks a random target.
                         SetSelectedSkill(usableSkill[UnityEngine.Random.Range(0, usableSkill.Count)].GetBase(), TurnSet.PLAYER, TempActionMessage);
                         StartCoroutine(ActionStepNext());
                         return;
                     }
-                    SetSelectedNormalAttack();
+                    PlayerAutoNormalAttack();
                     break;
                 }
-                SetSelectedNormalAttack();
+                PlayerAutoNormalAttack();
                 break;
             case BattleAutoStrategy.STRATEGY_SAFE:
                 // SAFE only uses VARIETY skills that are also recovery skills; anything else falls
@@ -231,10 +231,10 @@ public class BattleSystem : MonoBehaviour
                         StartCoroutine(ActionStepNext());
                         return;
                     }
-                    SetSelectedNormalAttack();
+                    PlayerAutoNormalAttack();
                     break;
                 }
-                SetSelectedNormalAttack();
+                PlayerAutoNormalAttack();
                 break;
         }
     }
@@ -446,7 +446,7 @@ public class BattleSystem : MonoBehaviour
         ActionIndex++;
         if (ActionIndex < battleModal.BattleCharacterSlots.Count)
         {
-            if(battleModal.BattleCharacterSlots[ActionIndex].IsAlive()) 
+            if(battleModal.BattleCharacterSlots[ActionIndex].IsAlive() && !battleModal.BattleCharacterSlots[ActionIndex].Property.SkipAction) 
             {
                 yield return new WaitForSeconds(0.45f);
                 // The finished message is saved under its actor's name only here and in the final
@@ -461,7 +461,7 @@ public class BattleSystem : MonoBehaviour
             }
             else
             {
-                // Dead members are skipped straight away with no delay, leaving a placeholder for
+                // Dead or action-skipping members are skipped straight away with no delay, leaving a placeholder for
                 // step-back.
                 PlayerCommandInputOrder.Add("null"+ActionIndex);
                 // StartCoroutine starts a new coroutine without waiting, so this run ends here and
@@ -716,10 +716,10 @@ public class BattleSystem : MonoBehaviour
                 ActionIndex = TurnStartActionIndexDefault;
             }
             PlayerCommandInputOrder.RemoveAt(PlayerCommandInputOrder.Count - 1);
-            // The undone member is removed from the action messages, but its entry in
-            // TurnAllActionCharacter stays, so the Add in SetActionCharacter below throws on that
-            // duplicate key.
-            TurnActionMessage.Remove(whoToBackLast);
+            // Both the member left and the one whose input is undone leave the turn's entries, so
+            // SetActionCharacter below adds the latter again.
+            RemoveActionCharacter(whoToBackLast);
+            RemoveActionCharacter(battleModal.BattleCharacterSlots[ActionIndex].GetBattleName());
             TempActionMessage = new BattleMessage();
             TempActionMessage.system = this;
             SetActionCharacter((PartyIndex)ActionIndex, battleModal.BattleCharacterSlots[ActionIndex].Property);

@@ -579,6 +579,10 @@ public class BattleSystemActionCommandResult : State
                     if (!isAlive && deathMessageBy.Length > 0)
                     {
                         state_.host_.battleModal.AddBattleMessage(CommonTextManager.Instance.GetBattleMessage(deathMessageBy).Replace("${target}", targetName));
+                        // A beaten monster rolls its element drops (1 to 100 below the rate) for the result.
+                        if (deathMessageBy == "beat_monster")
+                            foreach (var drop in GetEnemyBattleData(result.TargetNewProperty.BattleSlot.EnemyData.id).ElementFallenRateDictionary)
+                                if (Random.Range(1, 101) < drop.Value) state_.host_.battleModal.BattleData.GotElements.Add(drop.Key);
                     }
                     state_.host_.RemoveActionCharacter(result.TargetNewProperty.BattleSlot.GetBattleName());
                 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Waits for the pending command; only player turns refresh the option menu.
+/// Waits for the pending command; only player turns refresh the option menu (auto play picks it).
 /// </summary>
 public class BattleSystemGetCommand : State
 {
@@ -12,6 +12,11 @@ public class BattleSystemGetCommand : State
         if (state.host_.TempActionMessage.turnSet == TurnSet.PLAYER)
         {
             state.host_.battleModal.UpdateOptionType();
+            // In auto play each member's command is chosen without input.
+            if (state.host_.AutoPlayState == BattleAutoPlay.AUTOPLAYING)
+            {
+                state.host_.PlayerAutoPlay();
+            }
         }
     }
 

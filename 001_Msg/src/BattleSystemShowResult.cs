@@ -36,7 +36,7 @@ public class BattleSystemShowResult : State
                         totalG *= 2;
                     }
 
-                    DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, totalG);
+                    DRACoinManager.Instance.AddDataByEnum(CoinType.Ikusei, totalG);
                     MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.AddExp(totalExp);
 
                     DRAGameMaster.Instance.Player.AnimationManager.DoHappy();

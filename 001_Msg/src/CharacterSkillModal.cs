@@ -661,6 +661,7 @@ public class CharacterSkillModal : Modal
             });
             return;
         }
+        isNeedWaiting = false;
         ShowNotenoughFragment();
     }
 

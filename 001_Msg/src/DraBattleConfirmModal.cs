@@ -96,7 +96,7 @@ public class BattleConfirmModalOption
     public List<TeamRecordMessage> tougiTeamRecord;
 
     /// <summary>
-    /// Null mission data or team records do not overwrite existing values; LevelName is not copied.
+    /// Null mission data or team records do not overwrite existing values.
     /// </summary>
     public void Set(BattleConfirmModalOption newValue)
     {
@@ -110,6 +110,7 @@ public class BattleConfirmModalOption
             tougiTeamRecord = newValue.tougiTeamRecord;
         }
         OKBtnCouldClick = newValue.OKBtnCouldClick;
+        LevelName = newValue.LevelName;
     }
 }
 

@@ -235,13 +235,10 @@ public class DraBattleMenu:Page
                 data.hierarchyID = hierarchy_id;
                 
                 
-                // param.missionData is set only by SetMissionData, so for arena stages it stays at
-                // its default and this loop depends on it.
-                for (int i = 0; i < param.missionData.missionMessages.Count; i++)
+                // Each stage mission goes with its stored clear flag, for tower and arena alike.
+                for (int i = 0; i < battleList.missionList.Count; i++)
                 {
-                    // Mission i pairs with message i, so missionList must have at least as many
-                    // entries as the messages (three).
-                    data.MissionDatas.Add(battleList.missionList[i],param.missionData.missionMessages[i].clear);
+                    data.MissionDatas.Add(battleList.missionList[i],MonoSingleton<DRAUserData>.Instance.BattleData.GetBattleMissionRecord(hierarchy_id)[i]);
                 }
                 int partyPage = nowTeamPage - 1;
                 data.BattleAllieDatas = MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[(DraIkuseiEnums.PartyIndex)partyPage];
