@@ -319,9 +319,9 @@ public class BattleSystem : MonoBehaviour
                 TempActionMessage.targets.Add((int)TempActionMessage.partyIndex);
                 break;
         }
-        // Players choose targets by hand; enemies get random targets unless the skill targets the
-        // caster.
-        if ((TurnSet)currentTurn == TurnSet.PLAYER)
+        // Players choose targets by hand (auto play picks like enemies); enemies get random targets
+        // unless the skill targets the caster.
+        if ((TurnSet)currentTurn == TurnSet.PLAYER && AutoPlayState != BattleAutoPlay.AUTOPLAYING)
         {
             state_.ChangeState(BattleSystemState.BattleSystemStates.BattleSystemSelectTarget);
         }
