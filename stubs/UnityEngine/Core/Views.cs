@@ -218,10 +218,31 @@ namespace UnityEngine
                     // Unity never leaves a serialized array, list or [Serializable] class (UnityEvent, ...) null.
                     else if (val == null && ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (val == null && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract
-                        && (ft.IsSerializable || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))) && ft.GetConstructor(Type.EmptyTypes) != null)
-                        f.SetValue(c, Activator.CreateInstance(ft));
+                        && (ft.IsSerializable || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))))
+                    {
+                        // The project's own [Serializable] classes are made even without a parameterless constructor.
+                        if (ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
+                        else if (ft.Assembly == c.GetType().Assembly) f.SetValue(c, Uninitialized(ft, 0));
+                    }
                 }
             }
+        }
+
+        // As Unity deserializes a class with no parameterless constructor: its serialized class, list
+        // and array fields are made too, the rest stays at its default.
+        static object Uninitialized(Type t, int depth)
+        {
+            var o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            if (depth > 6) return o;
+            foreach (var f in Object.SerializedFields(t))
+            {
+                var ft = f.FieldType;
+                if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+                else if (ft.IsClass && ft.IsSerializable && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft) && ft.Assembly == t.Assembly)
+                    f.SetValue(o, ft.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(ft) : Uninitialized(ft, depth + 1));
+            }
+            return o;
         }
 
         static object MakePlaceholder(GameObject parent, string name, Type t, int depth, HashSet<Type> chain)
