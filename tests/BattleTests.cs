@@ -16,21 +16,15 @@ public class BattleTests : IDisposable
 {
     readonly FileServer server_;
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public BattleTests()
     {
         EngineLoop.Reset();
         UnityEngine.Random.InitState(7);
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "battletests_" + Guid.NewGuid().ToString("N"));
         DataDownloader.InitializeDownloadQueueName.Clear();
         DataDownloader.InitializeDownloadQueue.Clear();
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        var at = $"http://127.0.0.1:{server_.Port}/";
-        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
-        GameSetting.HostListUrl = at + "host_list_dra.txt";
-        GameSetting.CfsUrl = at;
+        server_ = TestBoot.ServeData();
         InitializeScene.StartUrl = "DraMenu";
         var scene = BootScene.Build();
         EngineLoop.Run(10);

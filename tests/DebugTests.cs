@@ -15,15 +15,11 @@ public class DebugTests : IDisposable
 {
     readonly FileServer server_;
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public DebugTests()
     {
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "debugtests_" + Guid.NewGuid().ToString("N"));
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        GameSetting.SheetUrl = $"http://127.0.0.1:{server_.Port}/sheets/{{0}}/export?format=csv";
-        GameSetting.CfsUrl = $"http://127.0.0.1:{server_.Port}/";
+        server_ = TestBoot.ServeData();
     }
 
     public void Dispose()

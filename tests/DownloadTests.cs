@@ -18,17 +18,12 @@ public class DownloadTests : IDisposable
     readonly FileServer server_;
     readonly string dir_ = Path.Combine(Path.GetTempPath(), "downloadtests_" + Guid.NewGuid().ToString("N"));
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public DownloadTests()
     {
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = dir_;
         InitializeScene.StartUrl = null;
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        GameSetting.SheetUrl = $"http://127.0.0.1:{server_.Port}/sheets/{{0}}/export?format=csv";
-        GameSetting.HostListUrl = $"http://127.0.0.1:{server_.Port}/host_list_dra.txt";
-        GameSetting.CfsUrl = $"http://127.0.0.1:{server_.Port}/";
+        server_ = TestBoot.ServeData();
         GameSetting.CfsTag = "";
         GameSetting.EnableDownload = true;
     }

@@ -13,17 +13,11 @@ public class PartyTests : IDisposable
 {
     readonly FileServer server_;
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public PartyTests()
     {
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "partytests_" + Guid.NewGuid().ToString("N"));
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        var at = $"http://127.0.0.1:{server_.Port}/";
-        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
-        GameSetting.HostListUrl = at + "host_list_dra.txt";
-        GameSetting.CfsUrl = at;
+        server_ = TestBoot.ServeData();
     }
 
     public void Dispose()

@@ -17,22 +17,16 @@ public class StartTests : IDisposable
     readonly FileServer server_;
     readonly List<string> pages_ = new List<string>();
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public StartTests()
     {
         EngineLoop.Reset();
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "starttests_" + Guid.NewGuid().ToString("N"));
         DataDownloader.InitializeDownloadQueueName.Clear();
         DataDownloader.InitializeDownloadQueue.Clear();
         InitializeScene.StartUrl = null;
         ForgetPbIndex();
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        var at = $"http://127.0.0.1:{server_.Port}/";
-        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
-        GameSetting.HostListUrl = at + "host_list_dra.txt";
-        GameSetting.CfsUrl = at;
+        server_ = TestBoot.ServeData();
     }
 
     public void Dispose()

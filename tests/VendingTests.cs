@@ -19,17 +19,11 @@ public class VendingTests : IDisposable
     readonly FileServer server_;
     readonly string dataDir_ = Path.Combine(Path.GetTempPath(), "vendingtests_" + Guid.NewGuid().ToString("N"));
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public VendingTests()
     {
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = dataDir_;
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        var at = $"http://127.0.0.1:{server_.Port}/";
-        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
-        GameSetting.HostListUrl = at + "host_list_dra.txt";
-        GameSetting.CfsUrl = at;
+        server_ = TestBoot.ServeData();
     }
 
     public void Dispose()
