@@ -87,6 +87,7 @@ public static class BoardScene
 
         // A run saved in the game is read back before MapDataLoader.Start applies it.
         MonoSingleton<DRAUserData>.Instance.CheckDataAndLoad();
+        Views.Apply(Root<EffectSpawnManager>("EffectSpawnManager").gameObject, "EffectSpawnManager"); // board battles' effects
         foreach (var go in roots_) go.SetActive(true);
         return master;
     }

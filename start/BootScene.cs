@@ -23,7 +23,7 @@ public static class BootScene
         typeof(TreasureChestDataManager), typeof(EventGarellyDataManager),
     };
 
-    static readonly string[] bgmNames = { "V3_BGM_066", "V3_BGM_074", "V3_BGM_075", "V3_BGM_079", "V3_BGM_080", "V3_BGM_082" };
+    static readonly string[] bgmNames = { "V3_BGM_066", "V3_BGM_067", "V3_BGM_074", "V3_BGM_075", "V3_BGM_079", "V3_BGM_080", "V3_BGM_082" };
     static readonly string[] seNames = { "V3_SE_000", "V3_SE_001", "V3_SE_004", "V3_SE_005" };
 
     static List<GameObject> roots_;

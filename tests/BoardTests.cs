@@ -15,23 +15,17 @@ public class BoardTests : IDisposable
 {
     readonly FileServer server_;
 
-    static string RepoRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
 
     public BoardTests()
     {
         EngineLoop.Reset();
         Input.ResetState();
-        EngineLoop.ViewsDir = Path.Combine(RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "boardtests_" + Guid.NewGuid().ToString("N"));
         PlayerPrefs.DeleteAll();
         DataDownloader.InitializeDownloadQueueName.Clear();
         DataDownloader.InitializeDownloadQueue.Clear();
         InitializeScene.StartUrl = "DraMenu";
-        server_ = FileServer.Start(Path.Combine(RepoRoot(), "data"), 0);
-        var at = $"http://127.0.0.1:{server_.Port}/";
-        GameSetting.SheetUrl = at + "sheets/{0}/export?format=csv";
-        GameSetting.HostListUrl = at + "host_list_dra.txt";
-        GameSetting.CfsUrl = at;
+        server_ = TestBoot.ServeData();
     }
 
     public void Dispose()
@@ -272,6 +266,108 @@ public class BoardTests : IDisposable
         Answer();
         Assert.Contains(learned, s => s.GroupId == next.GroupId && s.GetSkillLevel() == next.m_Level);
         Assert.All(colours, c => Assert.Equal(1, DRACoinManager.Instance.GetDataByEnum(c)));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    /// <summary>
+    /// Throws the dice, clicks the tile (no rival on it) and answers the dialogs until cond holds.
+    /// </summary>
+    static void Land(MasuType type, int dice, Func<bool> cond)
+    {
+        Tile(type).SetNPCData(null);
+        ThrowDice(dice);
+        ClickTile(Tile(type));
+        Until(() =>
+        {
+            var ask = Modal<YesNoDialogueModal>();
+            if (ask != null) { ask.Yse(); ask.DoClose(); }
+            Modal<CharacterStatusChangeModal>()?.DoClose();
+            return cond();
+        });
+    }
+
+    [Fact]
+    public void BattleTileWonAddsItsEnemiesExpAndGoldAndKeepsTheHpLeft()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard.Replace("Level_1", "BattleZako_1") });
+        var p = DRAUserData.Instance.IkuseiData.Property.BaseProperty;
+        p.m_hp = p.m_currentHp = 500;
+        p.m_str = p.m_vit = p.m_int = p.m_end = p.m_agi = p.m_lck = 200;
+        p.m_exp = 3;
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 7);
+        int turns = DRAGameMaster.Instance.RemainTurn;
+        Land(MasuType.BattleZako_1, 3, () => Modal<BattleModal>() != null);
+        var modal = Modal<BattleModal>();
+        Until(() =>
+        {
+            if (modal.stateMachine.state_.LastState == "BattleSystemGetCommand")
+            {
+                modal.stateMachine.SetSelectedNormalAttack();
+                EngineLoop.Run(1);
+                modal.BattleEnemySlots.First(s => s.IsAlive()).SelectArea.OnPointerClick(null);
+            }
+            return Modal<BattleModal>() == null;
+        }, 30000);
+        StopHere(turns);
+        var enemies = modal.BattleData.IkuseiEnemyDatas;
+        Assert.True(modal.BattleResultData.IsBattleWin);
+        Assert.Equal(7 + enemies.Sum(e => e.FallenG), DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+        Assert.Equal(3 + enemies.Sum(e => e.Exp), p.GetExp());
+        Assert.Equal(modal.BattleCharacterSlots[0].Property.GetBP().GetCurrentHp(), p.GetCurrentHp());
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void AbilityFreeCardTreasureAndEntranceTilesGiveWhatTheyName()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { "Entrance_1|0,RandomTreasure_1|0,FreeCard_1|0,Ability|0,Start_1|0" });
+        var bag = DRAUserData.Instance.IkuseiData.CardBag;
+        int turns = DRAGameMaster.Instance.RemainTurn;
+
+        // Ability: the chosen colour's fragments, the special throw times the tile's power.
+        Land(MasuType.Ability, 1, () => Modal<AbilityMasuEventModal>() != null);
+        var ability = Modal<AbilityMasuEventModal>();
+        ability.FragmentButtons[1].OnPointerClick(null);
+        EngineLoop.Run(3);
+        DRAGameMaster.Instance.DebugDiceResult = 4;
+        var dice = Modal<ThrowDiceModal>();
+        dice.DiceButton.OnPointerClick(null);
+        dice.Dice.AnimationEnd();
+        dice.Dice.DoFadeOutEvent();
+        Until(() => ability.CloseButton.activeSelf);
+        Assert.Equal(4 * ability.GetFragmentPower, DRACoinManager.Instance.GetDataByEnum(FragmentType.Blue));
+        Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(FragmentType.Red));
+        ability.DoClose();
+        StopHere(turns--);
+
+        // Free cards: three drawn, but the bag holds five.
+        for (int i = 0; i < 4; i++) bag.AddCard(IkuseiCardDataManager.Instance.GetCardListByCardId(1).GetSimpleCard());
+        Land(MasuType.FreeCard_1, 1, () => DRAGameMaster.Instance.RemainTurn < turns);
+        turns--;
+        Assert.Equal(5, bag.CardBag.Count);
+
+        // A treasure card into the full bag: one card has to go.
+        Land(MasuType.RandomTreasure_1, 1, () => Modal<RandomTreasureChestModal>() != null);
+        var chest = Modal<RandomTreasureChestModal>();
+        UnityEngine.Random.InitState(9); // the arrow stops on slot 2, a card
+        chest.TreasureBtn.OnPointerClick(null);
+        Until(() => Modal<CardItemBackpackModal>() != null);
+        var cards = Modal<CardItemBackpackModal>();
+        cards.buttons[0].OnPointerClick(null);
+        cards.OnUseCard();
+        cards.DoClose();
+        Until(() => chest.Description.activeSelf);
+        Assert.Equal(5, bag.CardBag.Count);
+        Assert.Contains(bag.CardBag, c => c.m_ID == 13);
+        chest.PlayClose();
+        chest.DoClose(); // the end of its closing animation
+        StopHere(turns--);
+
+        // Entrance 1 leads into the Cottage map.
+        Land(MasuType.Entrance_1, 1, () => DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.Cottage);
+        EngineLoop.Run(60);
+        Assert.StartsWith("Entrance", DRAGameMaster.Instance.Player.currentStopMasu.masuType.ToString());
+        Assert.Contains(MasuSelecter.Instance.GetAllMasuList(), m => m.masuType == MasuType.BattleBoss_10);
         Assert.Empty(EngineLoop.Errors);
     }
 }

@@ -160,11 +160,11 @@ public class IkuseEquipmentShopModal : Modal
             return;
         }
         AudioSystem.PlaySe("V3_SE_001");
-        // On the buy tab coins are deducted before the bag-size check, so a card bought with five
-        // cards already in the bag costs coins but is not added.
+        // A card is neither paid for nor added when five cards are already in the bag.
         if (currentTabIndex == 0)
         {
-            DRACoinManager.Instance.AddDataByEnum(CoinType.Ikusei, -num);
+            if (!PickedObj.isCard || MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag.Count < 5)
+                DRACoinManager.Instance.AddDataByEnum(CoinType.Ikusei, -num);
             if (PickedObj.isCard)
             {
                 if (MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag.Count < 5)

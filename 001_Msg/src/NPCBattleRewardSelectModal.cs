@@ -119,8 +119,7 @@ public class NPCBattleRewardSelectModal : Modal
         {
             num *= 2;
         }
-        // This sets the coin total to the reward rather than adding to it.
-        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, num);
+        DRACoinManager.Instance.AddDataByEnum(CoinType.Ikusei, num);
         DRAGameMaster.Instance.Player.AnimationManager.DoHappy();
         YesNoDialogueOption yesNoDialogueOption = new YesNoDialogueOption();
         yesNoDialogueOption.yesNoWindowType = YesNoWindowType.Rectangle;

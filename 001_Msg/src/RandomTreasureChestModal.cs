@@ -271,9 +271,9 @@ public class RandomTreasureChestModal : Modal
                 for (int i = 0; i < cardCnt; i++)
                 {
                     MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.AddCard(card);
-                    // When the bag reaches its maximum stack count, the replace-card modal opens
+                    // When the bag goes over its maximum stack count, the replace-card modal opens
                     // and the loop waits for it to close before adding any more.
-                    if (MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag.Count ==
+                    if (MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag.Count >
                         GameMainParameter.Instance.CardBagMaxStacks)
                     {
                         doWait = true;

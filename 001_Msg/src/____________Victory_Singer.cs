@@ -494,9 +494,9 @@ public class DraPlayer : Block<DraPlayerBehavior>
 		UnityEngine.Debug.Log($"NPC Id:{matchNpc.m_Id} NPC Gift Id:{matchNpc.GiveCard}\u3000ID:{GetCard.m_ID} カードを取る:{GetCard.m_ItemName}");
 		DRAUserData.Instance.IkuseiData.NpcLog.SetNpc(matchNpc);
 		DRAUserData.Instance.IkuseiData.CardBag.AddCard(GetCard.GetSimpleCard());
-		// When the bag has reached its max size, the replace-card modal is shown and the coroutine
+		// When the bag goes over its max size, the replace-card modal is shown and the coroutine
 		// waits until it closes.
-		if (DRAUserData.Instance.IkuseiData.CardBag.CardBag.Count == GameMainParameter.Instance.CardBagMaxStacks)
+		if (DRAUserData.Instance.IkuseiData.CardBag.CardBag.Count > GameMainParameter.Instance.CardBagMaxStacks)
 		{
 			doWait = true;
 			yield return Browser.ShowModal("CardItemBackpackModal?RplaceCard=true").Then(delegate
