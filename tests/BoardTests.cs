@@ -370,4 +370,50 @@ public class BoardTests : IDisposable
         Assert.Contains(MasuSelecter.Instance.GetAllMasuList(), m => m.masuType == MasuType.BattleBoss_10);
         Assert.Empty(EngineLoop.Errors);
     }
+    [Fact]
+    public void BossWonOnABoardWithoutAbilityTilesBecomesOneAndFinishesTheMission()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard.Replace("Event_1|0,Start", "BattleBoss_1|0,Start") });
+        var p = DRAUserData.Instance.IkuseiData.Property.BaseProperty;
+        p.m_hp = p.m_currentHp = 900;
+        p.m_str = p.m_vit = p.m_int = p.m_end = p.m_agi = p.m_lck = 400;
+        DRAUserData.Instance.IkuseiData.MissionProgress = 1;
+        int turns = DRAGameMaster.Instance.RemainTurn;
+        var boss = Tile(MasuType.BattleBoss_1).gameObject;
+        Land(MasuType.BattleBoss_1, 1, () => Modal<BattleModal>() != null);
+        var modal = Modal<BattleModal>();
+        Until(() =>
+        {
+            if (modal.stateMachine.state_.LastState == "BattleSystemGetCommand")
+            {
+                modal.stateMachine.SetSelectedNormalAttack();
+                EngineLoop.Run(1);
+                modal.BattleEnemySlots.First(s => s.IsAlive()).SelectArea.OnPointerClick(null);
+            }
+            return Modal<BattleModal>() == null;
+        }, 30000);
+        StopHere(turns);
+        Assert.True(modal.BattleResultData.IsBattleWin);
+        Assert.Equal(MasuType.Ability, boss.GetComponent<Masu>().masuType);
+        Assert.Same(boss.GetComponent<Masu>(), DRAGameMaster.Instance.Player.currentStopMasu);
+        Assert.Equal(2, DRAUserData.Instance.IkuseiData.MissionProgress);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void FriendCardShopAndTreasureTilesNameTheirTileAndPassTheTurn()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { "Treasure_1|0,CardShop_1|0,Friend_1|0,Level_1|0,Level_1|0,Start_1|0" });
+        int turns = DRAGameMaster.Instance.RemainTurn, dice = 3;
+        foreach (var (type, name) in new[] { (MasuType.Friend_1, "Friend Square"), (MasuType.CardShop_1, "Card Shop"), (MasuType.Treasure_1, "Treasure Square") })
+        {
+            Land(type, dice, () => Modal<MasuModal>() != null);
+            Assert.Equal(name + " に止まりました", Modal<MasuModal>().Title.text);
+            StopHere(turns--);
+            Modal<MasuModal>().CloseModal();
+            EngineLoop.Run(30);
+            dice = 1;
+        }
+        Assert.Empty(EngineLoop.Errors);
+    }
 }

@@ -427,9 +427,8 @@ public class MasuSelecter : MonoBehaviour
         }
         var repData = target.GetReplaceData();
         target.DestorySelf();
-        // Uses the cached ClassType, which is set only once AddTargetMasuTypeToTarget has run for
-        // newType.
-        obj.AddComponent(data.ClassType);
+        // The cached ClassType is set only once a tile of newType was built, so it is resolved here otherwise.
+        obj.AddComponent(data.ClassType ?? Type.GetType(newType.ToString().Split('_').First() + "Masu", true));
         Debug.Log(JsonUtility.ToJson(repData));
         masu = (Masu)obj.GetComponent(newType.ToString().Split('_').First() + "Masu");
         masu.ReplaceMasuType(newType, false, true);

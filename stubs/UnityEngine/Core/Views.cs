@@ -215,7 +215,8 @@ namespace UnityEngine
                         for (int i = 0; i < l.Count; i++)
                             if (l[i] == null) l[i] = MakePlaceholder(go, f.Name + i, ft.GetGenericArguments()[0], depth, chain);
                     }
-                    // Unity never leaves a serialized array, list or [Serializable] class (UnityEvent, ...) null.
+                    // Unity never leaves a serialized string, array, list or [Serializable] class (UnityEvent, ...) null.
+                    else if (val == null && ft == typeof(string)) f.SetValue(c, "");
                     else if (val == null && ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (val == null && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract
                         && (ft.IsSerializable || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))))
