@@ -416,4 +416,57 @@ public class BoardTests : IDisposable
         }
         Assert.Empty(EngineLoop.Errors);
     }
+    [Fact]
+    public void ChallengeWonAtTheFootOffersRewardsAndTheCoinsAreAdded()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N);
+        var foot = MasuSelecter.Instance.GetMasuByuId(71); // the challenge tile
+        MasuSelecter.Instance.GetAllMasuList().First(m => m.GetNPCData() != null).SendNPCDataToNextMasu(foot);
+        DRAGameMaster.Instance.Player.SetToMasuPosition(new[] { foot.upPath, foot.downPath, foot.leftPath, foot.rightPath }.First(m => m != null));
+        CharacterMoveDirectionHint.Instance.RemoveAllHint();
+        CharacterMoveDirectionHint.Instance.CalculateNextMovableMasu(6);
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 7);
+        int turns = DRAGameMaster.Instance.RemainTurn;
+        ThrowDice(1);
+        ClickTile(foot);
+        Until(() =>
+        {
+            var ask = Modal<YesNoDialogueModal>();
+            if (ask != null) { ask.Yse(); ask.DoClose(); }
+            Modal<CharacterStatusChangeModal>()?.DoClose();
+            return Modal<BattleModal>() != null;
+        });
+        Assert.Contains(DRAUserData.Instance.IkuseiData.CardBag.CardBag, c => c.m_ID == 42);
+        var modal = Modal<BattleModal>();
+        Until(() =>
+        {
+            if (modal.stateMachine.state_.LastState == "BattleSystemGetCommand")
+            {
+                var bp = modal.BattleCharacterSlots[0].Property.GetBP(); // the rival copies the base stats less one
+                bp.m_str = bp.m_agi = 999;
+                modal.stateMachine.SetSelectedNormalAttack();
+                EngineLoop.Run(1);
+                modal.BattleEnemySlots.First(s => s.IsAlive()).SelectArea.OnPointerClick(null);
+            }
+            return Modal<BattleModal>() == null;
+        }, 30000);
+        Until(() => Modal<NPCBattleRewardSelectModal>() != null);
+        var reward = Modal<NPCBattleRewardSelectModal>();
+        Assert.Equal(reward.rewardList, reward.buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+        reward.buttons[2].OnPointerClick(null); // the coins: 500 at mission progress 0
+        reward.DoClose(); // the end of its closing animation
+        StopHere(turns);
+        Assert.Equal(7 + 500, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+        Assert.Equal("507", TalentPlanGame.Instance.CoinText.text);
+        Assert.False(DRAGameMaster.Instance.Player.isGotChallengeCardState);
+
+        // The level reward: five times the level tile's roll.
+        Browser.ShowModal("NPCBattleRewardSelectModal");
+        EngineLoop.Run(2);
+        Modal<NPCBattleRewardSelectModal>().buttons[0].OnPointerClick(null);
+        Until(() => Modal<CharacterStatusChangeModal>() != null);
+        int lv = DRAUserData.Instance.IkuseiData.Property.BaseProperty.GetLv();
+        Assert.True(lv > 1 && (lv - 1) % 5 == 0, "Lv " + lv);
+        Assert.Empty(EngineLoop.Errors);
+    }
 }
