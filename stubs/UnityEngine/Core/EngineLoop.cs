@@ -111,6 +111,7 @@ namespace UnityEngine
         // Sends OnApplicationQuit to every live behaviour.
         public static void Quit() => Each("OnApplicationQuit", false);
 
+        // Destroys everything and starts time and UnityEngine.Random afresh, so each test runs the same.
         public static void Reset()
         {
             foreach (var g in GameObject.All.Where(g => g.transform.parent == null).ToList()) Object.DestroyNow(g);
@@ -120,6 +121,7 @@ namespace UnityEngine
             Time.ResetClock();
             Scenes.Reset();
             Resources.ClearCache();
+            Random.InitState(0);
         }
     }
 
