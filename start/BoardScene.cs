@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using Cinemachine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using static BootScene;
 
 public static class BoardScene
 {
@@ -166,15 +167,6 @@ public static class BoardScene
     }
 
     static T Root<T>(string name) where T : Component => Root(name).AddComponent<T>();
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    static T Child<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
 
     /// <summary>
     /// Where a click on a tile lands on screen: what the mouse points at for DRAGameMaster's raycast.

@@ -171,14 +171,14 @@ public static class BootScene
 
     static T Root<T>(string name) where T : Component => Root(name).AddComponent<T>();
 
-    static GameObject Child(GameObject parent, string name)
+    internal static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);
         return go;
     }
 
-    static T Child<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
+    internal static T Child<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
 
     static Text AddLabel(GameObject parent, string name, string text)
     {

@@ -7,14 +7,12 @@ using Xunit;
 [Collection("Engine")]
 public class FrameworkTests
 {
-    static string ViewsDir([CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), "..", "views");
-
     // The boot scene as the start builds it (Browser, ResourceCache, DRACoinManager, GachaSystem, ...),
     // left waiting at its title selector.
     static Browser Boot()
     {
         EngineLoop.Reset();
-        EngineLoop.ViewsDir = ViewsDir();
+        EngineLoop.ViewsDir = Path.Combine(TestBoot.RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "fwtests_" + System.Guid.NewGuid().ToString("N"));
         BootScene.Build();
         EngineLoop.Step();

@@ -11,12 +11,10 @@ using Xunit;
 [Collection("Engine")]
 public class LinkTests
 {
-    static string ViewsDir([CallerFilePath] string path = "") => Path.Combine(Path.GetDirectoryName(path), "..", "views");
-
     static void Boot()
     {
         EngineLoop.Reset();
-        EngineLoop.ViewsDir = ViewsDir();
+        EngineLoop.ViewsDir = Path.Combine(TestBoot.RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "linktests_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
         new GameObject("ResourceCache").AddComponent<ResourceCache>();
