@@ -23,6 +23,17 @@ public static class BootScene
         typeof(TreasureChestDataManager), typeof(EventGarellyDataManager),
     };
 
+    /// <summary>
+    /// The managers that the logic link's messages are drawn by (each message's Process looks one up),
+    /// with those they call, in Awake order.
+    /// </summary>
+    static readonly Type[] RenderManagers =
+    {
+        typeof(PkgResourceManager), typeof(ShaderManager), typeof(FontManager), typeof(CameraManager),
+        typeof(CameraPostEffectManager), typeof(CameraCaptureManager), typeof(ModelManager), typeof(LineManager),
+        typeof(SpriteManager), typeof(Sprite3dManager), typeof(SpriteBurstManager), typeof(TextManager), typeof(BrainDriveGame),
+    };
+
     static readonly string[] bgmNames = { "V3_BGM_066", "V3_BGM_067", "V3_BGM_074", "V3_BGM_075", "V3_BGM_079", "V3_BGM_080", "V3_BGM_082" };
     static readonly string[] seNames = { "V3_SE_000", "V3_SE_001", "V3_SE_004", "V3_SE_005" };
 
@@ -41,7 +52,13 @@ public static class BootScene
         Root<EventSystem>("EventSystem");
         Root<CamScaler>("CamScaler");
         buildDebugMenu(Root<DebugMenu>("DebugMenu"));
-        Root<DebugHud>("DebugHud");
+        var hud = Root<DebugHud>("DebugHud");
+        hud.Panel = Child(hud.gameObject, "Panel");
+        hud.Panel.SetActive(false);
+        // The page name and the pointer each show on a panel of their own; the debug menu picks one.
+        hud.FileNameText = AddLabel(Child(hud.Panel, "FileName"), "FileNameText", "");
+        hud.RaycastInfoText = AddLabel(Child(hud.Panel, "RaycastInfo"), "RaycastInfoText", "");
+        Root<CodeStage.AdvancedFPSCounter.AFPSCounter>("AFPSCounter").OperationMode = CodeStage.AdvancedFPSCounter.OperationMode.Disabled;
         Root<FileSystemWrapper>("FileSystemWrapper");
         Root<PlayerSlot>("PlayerSlot");
         Root<HidController>("HidController");
@@ -73,6 +90,7 @@ public static class BootScene
             if (t != typeof(DataManager)) t.GetField("DataLink").SetValue(m.GetComponent(t), t.Name);
             Views.Apply(m, t.Name);
         }
+        foreach (var t in RenderManagers) Views.Apply(Root(t.Name).AddComponent(t).gameObject, t.Name);
         var scene = buildInitializeScene();
 
         foreach (var go in roots_)
@@ -131,7 +149,10 @@ public static class BootScene
     static void buildDebugMenu(DebugMenu menu)
     {
         AddButton(menu.gameObject, "MenuButton", "Debug menu", menu.OnMenuButtonClick);
-        menu.Log = AddLabel(menu.gameObject, "Log", "");
+        // The log shows on a panel of its own, hidden until the debug menu's log item shows it.
+        var logPanel = Child(menu.gameObject, "LogPanel");
+        logPanel.SetActive(false);
+        menu.Log = AddLabel(logPanel, "Log", "");
         menu.MenuPanel = Child(menu.gameObject, "MenuPanel");
         menu.Title = AddLabel(menu.MenuPanel, "Title", "");
         menu.ItemPool = Child<PoolBehaviour>(menu.MenuPanel, "Item");

@@ -32,6 +32,7 @@ public static class Program
         var clock = Stopwatch.StartNew();
         var shown = "";
         int waitUntil = 0;
+        double paced = 0;
         while (!Application.QuitRequested)
         {
             if (EngineLoop.FrameCount >= waitUntil && lines.TryTake(out var cmd))
@@ -46,11 +47,14 @@ public static class Program
                 var screen = Describe();
                 if (screen != shown) Console.Write(shown = screen);
             }
-            var ahead = EngineLoop.FrameCount * 1000 / 60 - clock.ElapsedMilliseconds;
+            // Frames keep the pace of Application.targetFrameRate (--fps), 60 when unset.
+            var ahead = (long)(++paced * 1000 / FrameRate - clock.ElapsedMilliseconds);
             if (ahead > 0) Thread.Sleep((int)ahead);
         }
         EngineLoop.Quit();
     }
+
+    static double FrameRate => Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
 
     /// <summary>
     /// Runs one command; gives the frames to wait before the next one, -1 to quit.
@@ -96,7 +100,10 @@ public static class Program
             var page = Browser.Instance.CurrentPage;
             if (page != null && page.activeInHierarchy) list.Add(("page " + page.name, page));
         }
+        if (AppBrowser.HasInstance)
+            foreach (Transform v in AppBrowser.Instance.ViewHolder.transform) if (v.gameObject.activeInHierarchy) list.Add(("view " + v.name, v.gameObject));
         if (DebugMenu.HasInstance && DebugMenu.Instance.gameObject.activeInHierarchy) list.Add(("debug menu", DebugMenu.Instance.gameObject));
+        if (DebugHud.HasInstance && DebugHud.Instance.Panel.activeInHierarchy) list.Add(("debug hud", DebugHud.Instance.Panel));
         var boot = UnityEngine.Object.FindObjectOfType<InitializeScene>();
         if (boot != null) list.Add(("boot", boot.gameObject));
         return list;
@@ -105,6 +112,8 @@ public static class Program
     public static string Describe()
     {
         var sb = new StringBuilder();
+        var fps = CodeStage.AdvancedFPSCounter.AFPSCounter.Instance;
+        if (fps != null && fps.OperationMode == CodeStage.AdvancedFPSCounter.OperationMode.Normal) sb.AppendLine($"== fps counter: {FrameRate:0} fps");
         foreach (var (title, root) in Screens())
         {
             sb.AppendLine("== " + title);

@@ -99,6 +99,34 @@ public class DebugTests : IDisposable
     }
 
     [Fact]
+    public void SystemMenuShowsFpsCounterAndLogAndFpsOptionForcesTheRate()
+    {
+        // --fps 30 as CommandLineParser.Parse leaves it (the test process has its own arguments).
+        CommandLineParser.TargetFps = 30;
+        try
+        {
+            Boot("DraMenu", "DraMenu");
+            Assert.Equal(30, Application.targetFrameRate);
+            Assert.DoesNotContain("fps counter", Program.Describe());
+            DebugMenu.Instance.OnMenuButtonClick();
+            Choose("システム");
+            Choose("FPS表示");
+            Assert.Contains("== fps counter: 30 fps", Program.Describe());
+            var log = DebugMenu.Instance.Log.transform.parent.gameObject;
+            Choose("ログ表示");
+            Assert.True(log.activeInHierarchy);
+            Choose("ログ表示");
+            Assert.False(log.activeInHierarchy);
+            Program.Click("MenuButton");
+            Assert.Empty(EngineLoop.Errors);
+        }
+        finally
+        {
+            CommandLineParser.TargetFps = 60;
+        }
+    }
+
+    [Fact]
     public void LinkCarriesOmakeJumpAndVirtualPadPressInTheNextFrame()
     {
         var peer = new LogicPeer();

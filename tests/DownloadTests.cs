@@ -82,6 +82,28 @@ public class DownloadTests : IDisposable
     }
 
     [Fact]
+    public void LinkStartReadsTheDownloadedDependencyLists()
+    {
+        var peer = new LogicPeer();
+        peer.Start(0);
+        GameSetting.LogicPort = peer.Port;
+        GameSetting.DllEnabled = true;
+        try
+        {
+            var (ok, _) = Boot();
+            Assert.True(ok);
+            Assert.Empty(EngineLoop.Errors);
+            // static/fbx_list.txt of the CFS files, read by GameManager.Init after static/dependency.txt.
+            Assert.Equal("model/chara_000", PkgResourceManager.Instance.FindByAddress(0x1000, false).PkgObject.Name);
+        }
+        finally
+        {
+            GameSetting.DllEnabled = false;
+            peer.Stop();
+        }
+    }
+
+    [Fact]
     public void ServerChosenInTheSelectorIsDownloadedNextBoot()
     {
         EngineLoop.Reset();

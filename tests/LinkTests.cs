@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading;
 using Game;
 using UnityEngine;
 using Xunit;
@@ -17,76 +21,116 @@ public class LinkTests
         EngineLoop.ViewsDir = Path.Combine(TestBoot.RepoRoot(), "views");
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "linktests_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
-        new GameObject("ResourceCache").AddComponent<ResourceCache>();
     }
 
-    // A boot-scene object: the prefab of that name instantiated.
-    static T Place<T>(string name) where T : Component
+    static void Write(Stream s, Google.ProtocolBuffers.Message msg)
     {
-        return UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name)).GetComponent<T>();
+        var frame = UnicomBase.Encode(msg);
+        s.Write(frame, 0, frame.Length);
+    }
+
+    static Msg.DraEventDrama.Types.EventPair Event(string name, int hash)
+    {
+        var e = new Msg.DraEventDrama.Types.EventPair { Hash = hash };
+        e.DraEvent.Name.Codes.AddRange(name.Select(c => (int)c));
+        return e;
+    }
+
+    /// <summary>
+    /// The peer's part: sends a sprite, a text and a Ready frame listing two events, then answers each
+    /// frame of input with a plain Ready frame, keeping the input received.
+    /// </summary>
+    static void Peer(TcpListener listener, ConcurrentQueue<Msg.UpdateFrameData> received)
+    {
+        using var client = listener.AcceptTcpClient();
+        var s = client.GetStream();
+        var sprites = new Msg.SpriteList();
+        // Corners (x, y, u, v) in native pixels: a 200 x 100 quad centred at (200, 250).
+        var sprite = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "t_title", FilePath = "logo" };
+        sprite.Pos.AddRange(new float[] { 100, 200, 0, 0, 300, 200, 1, 0, 100, 300, 0, 1, 300, 300, 1, 1 });
+        sprites.Sprites.Add(sprite);
+        Write(s, sprites);
+        var texts = new Msg.TextList();
+        // Two characters, each a box (left, top, right, bottom) and an upper and lower colour.
+        var text = new Msg.TextList.Types.TextInfo();
+        text.Codes.AddRange(new uint[] { 'H', 'i' });
+        text.Pos.AddRange(new float[] { 100, 100, 140, 150, 140, 100, 180, 150 });
+        text.Vcolor.AddRange(new uint[] { 0xFFFFFFFF, 0xFFFFFFFF, 0xFFFFFFFF, 0xFFFFFFFF });
+        texts.Texts.Add(text);
+        Write(s, texts);
+        var ready = new Msg.UpdateFrame { DraEventDrama = new Msg.DraEventDrama { Mode = Msg.DraEventDrama.Types.Mode.Ready } };
+        var events = new Msg.UpdateFrame { DraEventDrama = new Msg.DraEventDrama { Mode = Msg.DraEventDrama.Types.Mode.Ready } };
+        events.DraEventDrama.EventsData.Add(Event("c01_prologue", 11));
+        events.DraEventDrama.EventsData.Add(Event("c01_night", 12));
+        Write(s, events);
+        var len = new byte[4];
+        try
+        {
+            while (s.ReadAtLeast(len, 4, false) == 4)
+            {
+                var frame = new byte[BitConverter.ToInt32(len, 0)];
+                s.ReadExactly(frame);
+                if (UnicomBase.Decode(frame) is Msg.UpdateFrameData data)
+                {
+                    received.Enqueue(data);
+                    Write(s, ready);
+                }
+            }
+        }
+        catch (IOException) { }
     }
 
     [Fact]
-    public void LogicLinkSendsFrameDataAndUpdateFrameReachesViews()
+    public void PeerSpritesTextsAndEventsAreDrawnInTheBootSceneAndPadPressesGoBack()
     {
-        Boot();
-        var peer = new Servers.LogicPeer();
-        peer.Start(0);
+        var server = TestBoot.ServeData();
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var received = new ConcurrentQueue<Msg.UpdateFrameData>();
+        new Thread(() => Peer(listener, received)) { IsBackground = true }.Start();
+        GameSetting.LogicHost = "127.0.0.1";
+        GameSetting.LogicPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+        GameSetting.DllEnabled = true;
         try
         {
-            peer.UpdateFrameBody = new Msg.UpdateFrame { DraEventDrama = new Msg.DraEventDrama { Mode = Msg.DraEventDrama.Types.Mode.Ready } }.ToByteArray();
-            GameSetting.LogicHost = "127.0.0.1";
-            GameSetting.LogicPort = peer.Port;
-            GameSetting.DllEnabled = true;
-            Place<AppBrowser>("AppBrowser");
-            var gm = Place<GameManager>("GameManager");
-            gm.SelectNo = 7;
-            if (GameSetting.DllEnabled) GameManager.Instance.Init(false);
-
-            var view = gm.GetGameView<DraEventDramaUiView>();
+            EngineLoop.Reset();
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "linktests_" + Guid.NewGuid().ToString("N"));
+            DataDownloader.InitializeDownloadQueueName.Clear();
+            DataDownloader.InitializeDownloadQueue.Clear();
+            InitializeScene.StartUrl = null;
+            BootScene.Build();
+            EngineLoop.Run(10);
+            Program.Click("Start");
             // The peer answers on its own thread: frames run at real pace, up to five seconds.
-            Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return view.GetMode() == Msg.DraEventDrama.Types.Mode.Ready; }, 5000));
-            Assert.True(view.GetState().Active);
-            var sent = peer.ReceivedMessages.First(m => m.Name == "Msg.UpdateFrameData");
-            Assert.Equal(7, Msg.UpdateFrameData.ParseFrom(sent.Body).SelectNo);
+            Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return received.Count > 5; }, 5000));
+            var view = GameManager.Instance.GetGameView<DraEventDramaUiView>();
+
+            var obj = SpriteManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteInfo>().Single();
+            Assert.Equal("logo", obj.filePath);
+            Assert.Equal(2.0f, obj.transform.localPosition.x, 4);
+            Assert.Equal(8.3f, obj.transform.localPosition.y, 4);
+            Assert.Equal(2.0f, obj.MeshFilter.mesh.bounds.size.x, 4);
+            Assert.Equal(1.0f, obj.MeshFilter.mesh.bounds.size.y, 4);
+            var glyphs = TextManager.Instance.ObjectPlaces.GetComponentsInChildren<TextInfo>();
+            Assert.Equal(2, glyphs.Length);
+            // Each glyph sits at the centre of its box, y flipped from 1080 and scaled by 1/100.
+            Assert.Equal(new Vector3(1.2f, 9.55f, 0), glyphs[0].transform.localPosition);
+            Assert.Equal(new[] { "c01_prologue", "c01_night" }, view.DraEventList.GetComponentsInChildren<DraEventListItem>().Select(i => i.Name.text));
+            Assert.Contains("[c01_night:12]", Program.Describe());
+
+            Program.Call("Kettei.OnClick Kettei");
+            var before = received.Count;
+            Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return received.Count > before + 3; }, 5000));
+            Assert.Contains(received.Skip(before), d => d.MouseButtonData == 1 << (int)VirtualInputManager.Command.Triangle);
             Assert.Empty(EngineLoop.Errors);
         }
         finally
         {
             GameSetting.DllEnabled = false;
-            peer.Stop();
+            EngineLoop.Reset();
+            listener.Stop();
+            server.Stop();
         }
-    }
-
-    [Fact]
-    public void SpriteListBuildsSpriteAtMessagePositionAndSize()
-    {
-        Boot();
-        new GameObject("ShaderManager").AddComponent<ShaderManager>();
-        new GameObject("PkgResourceManager").AddComponent<PkgResourceManager>();
-        var manager = Place<SpriteManager>("SpriteManager");
-
-        // Corners (x, y, u, v) in native pixels: a 200 x 100 quad centred at (200, 250).
-        var sprite = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "t_title", FilePath = "logo" };
-        sprite.Pos.AddRange(new float[] { 100, 200, 0, 0, 300, 200, 1, 0, 100, 300, 0, 1, 300, 300, 1, 1 });
-        // A triangle (three corners) in the same list is drawn too.
-        var triangle = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "t_title", FilePath = "arrow" };
-        triangle.Pos.AddRange(new float[] { 500, 100, 0, 0, 600, 100, 1, 0, 500, 200, 0, 1 });
-        var list = new Msg.SpriteList();
-        list.Sprites.Add(sprite);
-        list.Sprites.Add(triangle);
-        ((IMessageProcessor)list).Process();
-
-        var objs = manager.ObjectPlaces.GetComponentsInChildren<SpriteInfo>();
-        Assert.Equal(new[] { "logo", "arrow" }, objs.Select(o => o.filePath));
-        var obj = objs[0];
-        Assert.True(obj.gameObject.activeSelf);
-        var pos = obj.transform.localPosition;
-        Assert.Equal(2.0f, pos.x, 4);
-        Assert.Equal(8.3f, pos.y, 4);
-        var size = obj.MeshFilter.mesh.bounds.size;
-        Assert.Equal(2.0f, size.x, 4);
-        Assert.Equal(1.0f, size.y, 4);
     }
 
     [Fact]

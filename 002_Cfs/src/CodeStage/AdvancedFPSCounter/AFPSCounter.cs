@@ -1,5 +1,7 @@
 // Stand-in for CodeStage Advanced FPS Counter (plain): the live counter as Instance, its mode and forced
-// frame rate stored; nothing is measured or shown. Kept beside the library's enums the tree holds.
+// frame rate stored; a forced frame rate is kept as Application.targetFrameRate every frame; nothing is
+// measured or shown (the start's console prints the counter while its mode is Normal). Kept beside the
+// library's enums the tree holds.
 using UnityEngine;
 
 namespace CodeStage.AdvancedFPSCounter
@@ -13,6 +15,7 @@ namespace CodeStage.AdvancedFPSCounter
         public int ForcedFrameRate { get; set; } = -1;
 
         void Awake() { if (Instance == null) Instance = this; }
+        void Update() { if (ForceFrameRate) Application.targetFrameRate = ForcedFrameRate; }
         void OnDestroy() { if (Instance == this) Instance = null; }
     }
 }
