@@ -91,6 +91,26 @@ public class VendingTests : IDisposable
         Assert.Equal(10, Draw("tenTurnBtn").Count);
     }
 
+    static void Press(Transform root, string path) => root.Find(path).GetComponent<Button>().OnPointerClick(null);
+
+    [Fact]
+    public void MachinesCloseAndVendingAndOptionLeadBackToTheMenu()
+    {
+        var vending = GoTo<DraVendingPage>(Boot().GoToShop);
+        foreach (var machine in vending.MachineButtons)
+        {
+            vending.OnSelect(machine.gameObject);
+            EngineLoop.Run(2);
+            Assert.Equal(1, Browser.Instance.PageTop.childCount);
+            Press(Browser.Instance.PageTop.GetChild(0), "CloseButton");
+            EngineLoop.Run(2);
+            Assert.Equal(0, Browser.Instance.PageTop.childCount);
+        }
+        GoTo<DraMenu>(() => Press(vending.transform, "Side/BackButton")).GoToOption();
+        Assert.True(EngineLoop.RunUntil(() => Page()?.name == "DraOption", 600));
+        GoTo<DraMenu>(() => Press(Page().transform, "BackButton"));
+    }
+
     [Fact]
     public void EachRarityIsShownWithItsOwnPicture()
     {
