@@ -34,6 +34,9 @@ public class DownloadTests : IDisposable
         EngineLoop.Reset();
         GameSetting.EnableDownload = false;
         GameSetting.CfsTag = "";
+        CommandLineParser.CfsTag = null;
+        CommandLineParser.DownloadOnly = false;
+        Application.QuitRequested = false;
     }
 
     /// <summary>
@@ -94,6 +97,19 @@ public class DownloadTests : IDisposable
 
         var (ok, _) = Boot();
         Assert.True(ok);
+        Assert.Equal("dra-develop", GameSetting.CfsTag);
+        Assert.Equal("ui_title ui_common ui_font ui_develop\n", G.FileSystem.ReadAllText("static/dependency.txt"));
+    }
+
+    [Fact]
+    public void CfsTagOptionIsDownloadedAndDownloadOnlyQuitsThen()
+    {
+        CommandLineParser.CfsTag = "dra-develop";
+        CommandLineParser.DownloadOnly = true;
+        var (ok, _) = Boot(frames: 600);
+        Assert.False(ok);
+        Assert.True(Application.QuitRequested);
+        Assert.Null(Browser.Instance.CurrentPage);
         Assert.Equal("dra-develop", GameSetting.CfsTag);
         Assert.Equal("ui_title ui_common ui_font ui_develop\n", G.FileSystem.ReadAllText("static/dependency.txt"));
     }

@@ -38,8 +38,9 @@ public static class DependencyResolver
 
     public static IEnumerator ResolveConfigCoroutine()
     {
-        // A saved tag takes precedence, and the server lookup runs only when none is stored.
-        GameSetting.CfsTag = PrefsFormatter.GetString("CfsTag.2", GameSetting.CfsTag);
+        // A tag given on the command line, then a saved tag, take precedence, and the server lookup
+        // runs only when neither is there.
+        GameSetting.CfsTag = CommandLineParser.CfsTag ?? PrefsFormatter.GetString("CfsTag.2", GameSetting.CfsTag);
         if (string.IsNullOrEmpty(GameSetting.CfsTag))
         {
             yield return UpdateCfsFixedTag();

@@ -144,6 +144,12 @@ public class InitializeScene : MonoBehaviour
 			redrawGauge("Initializing (preloadAssets)", 2, masterInit);
 		}
 
+		if (CommandLineParser.DownloadOnly)
+		{
+			Application.Quit();
+			yield break;
+		}
+
 		yield return preloadAssets();
 
 		if (GameSetting.EnableDownload)
