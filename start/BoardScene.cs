@@ -167,9 +167,4 @@ public static class BoardScene
     }
 
     static T Root<T>(string name) where T : Component => Root(name).AddComponent<T>();
-
-    /// <summary>
-    /// Where a click on a tile lands on screen: what the mouse points at for DRAGameMaster's raycast.
-    /// </summary>
-    public static Vector3 ScreenPointOf(Masu masu) => DRAGameMaster.Instance.mainCamera.WorldToScreenPoint(masu.transform.position);
 }

@@ -15,7 +15,7 @@ using TMPro;
 
 public static class Program
 {
-    const string Help = "commands: click NAME|TEXT, call [Type[#N].]Method [args], key KEY, type FIELD TEXT, wait N, show, quit";
+    const string Help = "commands: click NAME|TEXT, call [Type[#N].]Method [args], press OBJECT, key KEY, type FIELD TEXT, wait N, show, quit";
 
     public static void Main(string[] args)
     {
@@ -69,6 +69,7 @@ public static class Program
                 case "show": Console.Write(shown = Describe()); return 0;
                 case "click": Click(arg); return 1;
                 case "call": Call(arg); return 1;
+                case "press": Press(arg); return 1;
                 case "key": Input.Click((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); return 1;
                 case "type":
                     var p = arg.Split(' ', 2);
@@ -193,6 +194,20 @@ public static class Program
         if (t.IsEnum) return Enum.Parse(t, a, true);
         return System.Convert.ChangeType(a, t, System.Globalization.CultureInfo.InvariantCulture);
     }
+
+    /// <summary>
+    /// Presses the mouse on the active scene object whose name, or the end of whose path, is name: a
+    /// board tile as the board names it ("Level_1", or "Island1/Tiles/Level_1" where names repeat).
+    /// </summary>
+    public static void Press(string name)
+    {
+        var target = UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => ("/" + PathOf(t)).EndsWith("/" + name))
+            ?? throw new ArgumentException("no object " + name);
+        Input.mousePosition = Camera.main.WorldToScreenPoint(target.position);
+        Input.Click(KeyCode.Mouse0);
+    }
+
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
     public static void TypeInto(string field, string text)
     {

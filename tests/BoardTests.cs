@@ -68,15 +68,12 @@ public class BoardTests : IDisposable
 
 
     /// <summary>
-    /// Clicks the tile: the mouse over it and its button pressed for a frame.
+    /// Clicks the tile as the console's press command does, by its island and name.
     /// </summary>
     static void ClickTile(Masu masu)
     {
-        Input.mousePosition = BoardScene.ScreenPointOf(masu);
-        Input.SetMouseButton(0, true);
-        EngineLoop.Step();
-        Input.SetMouseButton(0, false);
-        EngineLoop.Step();
+        Program.Press(masu.transform.parent.parent.name + "/Tiles/" + masu.name);
+        EngineLoop.Run(2);
     }
 
     /// <summary>
