@@ -31,7 +31,7 @@ public static class Program
         Console.WriteLine(Help);
         var clock = Stopwatch.StartNew();
         var shown = "";
-        int waitUntil = 0;
+        int waitUntil = 1; // a player acts once the first frame has run (its Starts load the save)
         while (!Application.QuitRequested)
         {
             if (EngineLoop.FrameCount >= waitUntil && lines.TryTake(out var cmd))
