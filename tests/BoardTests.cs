@@ -119,10 +119,12 @@ public class BoardTests : IDisposable
     }
 
     [Fact]
-    public void ThrownDiceMovesToALevelTileWhichRaisesTheLevelSpendsASavedTurn()
+    public void ThrownDiceMovesToALevelTileWhichRaisesTheLevelSpendsASavedTurnResumedAfterARestart()
     {
         StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard });
         var data = DRAUserData.Instance.IkuseiData;
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 7);
+        data.CardBag.AddCard(IkuseiCardDataManager.Instance.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_Susumu_3).GetSimpleCard());
         int turns = DRAGameMaster.Instance.RemainTurn, hp = data.Property.BaseProperty.GetHp();
         ThrowDice(3);
         Assert.Equal(3, DRAGameMaster.Instance.canMoveAmount);
@@ -132,21 +134,30 @@ public class BoardTests : IDisposable
         Assert.Same(level, DRAGameMaster.Instance.Player.currentStopMasu);
         Assert.True(data.Property.BaseProperty.GetLv() > 1);
         Assert.True(data.Property.BaseProperty.GetHp() > hp);
-        var lv = data.Property.BaseProperty.GetLv();
+        int lv = data.Property.BaseProperty.GetLv(), uid = level.uId;
 
-        // Back later: the saved run is read and the board puts the player where the run stopped.
-        DRAUserData.Instance.IkuseiData = new DRAUserData.CharacterIkuseiData();
-        var board = DRAGameMaster.Instance;
-        Browser.ShowModal("TalentDevelopConfirm");
-        EngineLoop.Run(2);
-        Modal<TalentDevelopConfirm>().GoGame("DraMainGame");
-        Until(() => DRAGameMaster.Instance != board && DRAGameMaster.Instance.Player != null && Page() == "TalentPlanGame");
+        // Quit and start again on the same save: "Go to main game" on the title selector, Start, and
+        // Start on DraTitle reopen the board where the run stopped.
+        EngineLoop.Reset();
+        DataDownloader.InitializeDownloadQueueName.Clear();
+        DataDownloader.InitializeDownloadQueue.Clear();
+        InitializeScene.StartUrl = null;
+        BootScene.Build();
+        EngineLoop.Step();
+        Program.Click("GoMainGame");
+        Program.Click("Start");
+        Until(() => Page() == "DraTitle", 3000);
+        MapDataManager.Instance.dataCore[MapName.MainMap] = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<string>> { [0] = SmallBoard.Split(',').ToList() };
+        Program.Click("Start");
+        Until(() => Page() == "TalentPlanGame" && DRAGameMaster.Instance != null && DRAGameMaster.Instance.Player != null);
         LoadingModal.Instance.CloseModal();
         EngineLoop.Run(30);
         Assert.Equal(turns - 1, DRAGameMaster.Instance.RemainTurn);
-        Assert.Equal(level.uId, DRAGameMaster.Instance.Player.currentStopMasu.uId);
+        Assert.Equal(uid, DRAGameMaster.Instance.Player.currentStopMasu.uId);
         Assert.Equal(MasuType.Level_1, DRAGameMaster.Instance.Player.currentStopMasu.masuType);
         Assert.Equal(lv, DRAUserData.Instance.IkuseiData.Property.BaseProperty.GetLv());
+        Assert.Equal("7", TalentPlanGame.Instance.CoinText.text);
+        Assert.Contains(DRAUserData.Instance.IkuseiData.CardBag.CardBag, c => c.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Susumu_3);
         Assert.Empty(EngineLoop.Errors);
     }
 
