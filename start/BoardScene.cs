@@ -88,8 +88,11 @@ public static class BoardScene
 
         // A run saved in the game is read back before MapDataLoader.Start applies it.
         MonoSingleton<DRAUserData>.Instance.CheckDataAndLoad();
-        Views.Apply(Root<EffectSpawnManager>("EffectSpawnManager").gameObject, "EffectSpawnManager"); // board battles' effects
+        // Board battles' effects: the boot scene's manager went with it, so one is built and kept for later battles.
+        if (!EffectSpawnManager.Instance)
+            Views.Apply(Root<EffectSpawnManager>("EffectSpawnManager").gameObject, "EffectSpawnManager");
         foreach (var go in roots_) go.SetActive(true);
+        UnityEngine.Object.DontDestroyOnLoad(EffectSpawnManager.Instance);
         return master;
     }
 

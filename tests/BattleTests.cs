@@ -47,7 +47,7 @@ public class BattleTests : IDisposable
     /// Saves finished training runs of the characters with the skills, and party 1 of them, as the
     /// game saves them.
     /// </summary>
-    static void SaveParty(int stats, params SkillId[] skills)
+    internal static void SaveParty(int stats, params SkillId[] skills)
     {
         var party = new List<DRAUserData.CharacterIkuseiData>();
         foreach (var id in new[] { 1, 2, 3 })
@@ -70,7 +70,7 @@ public class BattleTests : IDisposable
     /// <summary>
     /// Opens the battle menu, the tower group and stage hierarchy, and starts it from the confirm modal.
     /// </summary>
-    static BattleModal StartStage(int group, int hierarchy)
+    internal static BattleModal StartStage(int group, int hierarchy)
     {
         Browser.Instance.CurrentPage.GetComponent<DraMenu>().GoToBattle();
         Assert.True(EngineLoop.RunUntil(() => Page() == "DraBattleMenu", 600));
@@ -84,12 +84,12 @@ public class BattleTests : IDisposable
         return Front<BattleModal>();
     }
 
-    static bool InputWanted(BattleModal modal) => modal.stateMachine.state_.LastState == "BattleSystemGetCommand";
+    internal static bool InputWanted(BattleModal modal) => modal.stateMachine.state_.LastState == "BattleSystemGetCommand";
 
     /// <summary>
     /// Runs the battle, giving each command through choose, until the result modal opens.
     /// </summary>
-    static DraBattleConfirmModal Fight(BattleModal modal, Action choose)
+    internal static DraBattleConfirmModal Fight(BattleModal modal, Action choose)
     {
         Assert.True(EngineLoop.RunUntil(() =>
         {
@@ -100,7 +100,7 @@ public class BattleTests : IDisposable
         return Front<DraBattleConfirmModal>();
     }
 
-    static void ClickFirstLivingEnemy(BattleModal modal)
+    internal static void ClickFirstLivingEnemy(BattleModal modal)
     {
         EngineLoop.Run(1);
         modal.BattleEnemySlots.First(s => s.IsAlive()).SelectArea.OnPointerClick(null);
@@ -115,7 +115,7 @@ public class BattleTests : IDisposable
     /// <summary>
     /// Closes the result modal and expects the main menu again.
     /// </summary>
-    static void CloseResult(DraBattleConfirmModal result)
+    internal static void CloseResult(DraBattleConfirmModal result)
     {
         result.BattleResultBtnClick();
         Assert.True(EngineLoop.RunUntil(() => Page() == "DraMenu", 600));

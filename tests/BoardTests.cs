@@ -211,10 +211,11 @@ public class BoardTests : IDisposable
         Assert.Empty(EngineLoop.Errors);
     }
 
-    [Fact]
-    public void EndedRunIsArchivedAndUnlockedForBattle()
+    /// <summary>
+    /// Ends the run from the page's end button and confirms: the game goes back to DraTitle.
+    /// </summary>
+    static void EndRun()
     {
-        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
         TalentPlanGame.Instance.EndGame();
         EngineLoop.Run(2);
         var status = Modal<CharacterStatusModal>();
@@ -225,12 +226,46 @@ public class BoardTests : IDisposable
         ask.Yse();
         ask.DoClose();
         Until(() => Page() == "DraTitle" && DRAGameMaster.Instance == null);
+    }
+
+    [Fact]
+    public void EndedRunIsArchivedAndUnlockedForBattle()
+    {
+        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+        EndRun();
         Assert.Contains("ikusei_card_rarity_s_3", PrefsFormatter.GetString("EndIkuseiChara", "").Split('|'));
         var archived = new DRAUserData.CharacterIkuseiData();
         archived.SetIkuseiCharacter(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
         Assert.True(archived.DoLooadAll(false));
         Assert.Equal(1, archived.Property.BaseProperty.GetLv());
         Assert.Equal("", PrefsFormatter.GetString("CurrentIkuseiCharacter", ""));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void BattlesAfterAnEndedRunAndAfterAnotherBattleAreWon()
+    {
+        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+        EndRun();
+        Browser.Instance.CurrentPage.transform.Find("StartButton").GetComponent<Button>().OnPointerClick(null);
+        Until(() => Page() == "DraMenu");
+        BattleTests.SaveParty(60);
+        var modal = BattleTests.StartStage(1, 1);
+        var result = BattleTests.Fight(modal, () =>
+        {
+            modal.stateMachine.SetSelectedNormalAttack();
+            BattleTests.ClickFirstLivingEnemy(modal);
+        });
+        Assert.True(modal.BattleResultData.IsBattleWin);
+        BattleTests.CloseResult(result);
+
+        modal = BattleTests.StartStage(1, 1);
+        Until(() => BattleTests.InputWanted(modal));
+        modal.ChangeOptionType(1);
+        modal.stateMachine.StartAUTO_MODE();
+        result = BattleTests.Fight(modal, null);
+        Assert.True(modal.BattleResultData.IsBattleWin);
+        BattleTests.CloseResult(result);
         Assert.Empty(EngineLoop.Errors);
     }
 

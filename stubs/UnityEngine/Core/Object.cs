@@ -117,12 +117,24 @@ namespace UnityEngine
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         if (f.IsNotSerialized && !all) continue;
-                        if (!all && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
+                        if (!all && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || !UnitySerializes(f.FieldType))) continue;
                         list.Add(f);
                     }
                 }
                 return fieldCache[type] = list.ToArray();
             }
+        }
+
+        // A field type Unity serializes: primitives, strings, enums, Unity objects, [Serializable] non-generic
+        // classes and structs outside System, arrays and List<T> of those. A copy keeps its own initializers
+        // for the rest (Dictionary, HashSet, delegates, other classes).
+        static bool UnitySerializes(Type t)
+        {
+            if (t.IsArray) t = t.GetElementType();
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) t = t.GetGenericArguments()[0];
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+                || (t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t)
+                    && !(t.Namespace ?? "").StartsWith("System"));
         }
 
         static void CopyFields(object src, object dst, Dictionary<object, object> map)
