@@ -270,6 +270,48 @@ public class BoardTests : IDisposable
     }
 
     [Fact]
+    public void DebugMenuAddsAMoveCardToTheRunsBagAndAnElementOfEachKindTheCraftingPageCounts()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N);
+        DebugMenu.Instance.OnMenuButtonClick();
+        foreach (var item in new[] { "テスト", "SCテスト", "育成", "道具", "カード", "Move 3追加" }) DebugTests.Choose(item);
+        TalentPlanGame.Instance.OpenCardBag();
+        EngineLoop.Run(2);
+        Assert.Equal(new[] { "Move 3" }, Modal<CardItemBackpackModal>().buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+        Modal<CardItemBackpackModal>().DoClose();
+        EndRun();
+        Browser.Instance.CurrentPage.transform.Find("StartButton").GetComponent<Button>().OnPointerClick(null);
+        Until(() => Page() == "DraMenu");
+
+        var added = new System.Collections.Generic.List<string>();
+        foreach (var kind in new[] { "牙", "眼", "肉", "皮", "毛", "魂" })
+        {
+            foreach (var item in new[] { "SCテスト", "バトル関連", "バトル素材", kind }) DebugTests.Choose(item);
+            added.Add(DebugMenu.CurrentItems.First().Name.Split('+')[0]);
+            DebugTests.Choose(DebugMenu.CurrentItems.First().Name);
+        }
+        Browser.Instance.CurrentPage.GetComponent<DraMenu>().GoToBattle();
+        Until(() => Page() == "DraBattleMenu");
+        Browser.Instance.CurrentPage.GetComponent<DraBattleMenu>().OnClickCreate();
+        Until(() => Page() == "DraBattleCreatePage");
+        var page = Browser.Instance.CurrentPage.GetComponent<DraBattleCreatePage>();
+        var counts = new System.Collections.Generic.Dictionary<string, string>();
+        for (int tab = 0; tab < page.Tabs.Length; tab++)
+        {
+            page.OnEquipmentTabClick(tab);
+            EngineLoop.Run(1);
+            foreach (var equipment in page.GetComponentsInChildren<DraBattleCreateEquipmentInfo>())
+            {
+                equipment.OnClick();
+                EngineLoop.Run(1);
+                foreach (var row in page.GetComponentsInChildren<DraBattleCreateElementInfo>()) counts[row.elementName.text] = row.CountMessage.text;
+            }
+        }
+        Assert.All(added, name => Assert.EndsWith("/ 10", counts[name]));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
     public void SkillLevelIsLearnedForItsFragmentsAndNotWithTooFew()
     {
         StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N);

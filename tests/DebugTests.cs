@@ -47,7 +47,7 @@ public class DebugTests : IDisposable
         EngineLoop.Run(30);
     }
 
-    static void Choose(string prefix)
+    internal static void Choose(string prefix)
     {
         var i = DebugMenu.CurrentItems.ToList().FindIndex(item => item.Name.StartsWith(prefix));
         DebugMenu.Instance.OnItemClick(DebugMenu.Instance.MenuPanel.transform.Find("Item:" + i).gameObject);
