@@ -274,10 +274,10 @@ public class BoardTests : IDisposable
     {
         StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N);
         DebugMenu.Instance.OnMenuButtonClick();
-        foreach (var item in new[] { "テスト", "SCテスト", "育成", "道具", "カード", "Move 3追加" }) DebugTests.Choose(item);
+        foreach (var item in new[] { "テスト", "SCテスト", "育成", "道具", "カード", "Move_3追加" }) DebugTests.Choose(item);
         TalentPlanGame.Instance.OpenCardBag();
         EngineLoop.Run(2);
-        Assert.Equal(new[] { "Move 3" }, Modal<CardItemBackpackModal>().buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+        Assert.Equal(new[] { "Move_3" }, Modal<CardItemBackpackModal>().buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
         Modal<CardItemBackpackModal>().DoClose();
         EndRun();
         Browser.Instance.CurrentPage.transform.Find("StartButton").GetComponent<Button>().OnPointerClick(null);

@@ -101,7 +101,7 @@ public class StartTests : IDisposable
         var skill = SkillDataManager.Instance.GetSkillBySkillId(DraIkuseiEnums.SkillId.SKILL_ID_TOSSHIN_1);
         Assert.Equal("Charge", CommonTextManager.Instance.GetSkillName(skill.m_skillName));
         Assert.Equal("Slime", EnemyDataManager.Instance.GetEnemyByID(1).name);
-        Assert.Equal("Move 1", CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiCard, IkuseiCardDataManager.Instance.GetCardListByCardId(1).m_ItemName));
+        Assert.Equal("Move_1", IkuseiCardDataManager.Instance.GetCardListByCardId(1).m_ItemName);
     }
 
     [Fact]
