@@ -219,10 +219,11 @@ public class BoardTests : IDisposable
         Assert.Empty(EngineLoop.Errors);
     }
 
-    [Fact]
-    public void EndedRunIsArchivedAndUnlockedForBattle()
+    /// <summary>
+    /// Ends the run from the page's end button and confirms: the game goes back to DraTitle.
+    /// </summary>
+    static void EndRun()
     {
-        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
         TalentPlanGame.Instance.EndGame();
         EngineLoop.Run(2);
         var status = Modal<CharacterStatusModal>();
@@ -233,12 +234,88 @@ public class BoardTests : IDisposable
         ask.Yse();
         ask.DoClose();
         Until(() => Page() == "DraTitle" && DRAGameMaster.Instance == null);
+    }
+
+    [Fact]
+    public void EndedRunIsArchivedAndUnlockedForBattle()
+    {
+        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+        EndRun();
         Assert.Contains("ikusei_card_rarity_s_3", PrefsFormatter.GetString("EndIkuseiChara", "").Split('|'));
         var archived = new DRAUserData.CharacterIkuseiData();
         archived.SetIkuseiCharacter(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
         Assert.True(archived.DoLooadAll(false));
         Assert.Equal(1, archived.Property.BaseProperty.GetLv());
         Assert.Equal("", PrefsFormatter.GetString("CurrentIkuseiCharacter", ""));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void BattlesAfterAnEndedRunAndAfterAnotherBattleAreWon()
+    {
+        StartRun(3, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+        EndRun();
+        Browser.Instance.CurrentPage.transform.Find("StartButton").GetComponent<Button>().OnPointerClick(null);
+        Until(() => Page() == "DraMenu");
+        BattleTests.SaveParty(60);
+        var modal = BattleTests.StartStage(1, 1);
+        var result = BattleTests.Fight(modal, () =>
+        {
+            modal.stateMachine.SetSelectedNormalAttack();
+            BattleTests.ClickFirstLivingEnemy(modal);
+        });
+        Assert.True(modal.BattleResultData.IsBattleWin);
+        BattleTests.CloseResult(result);
+
+        modal = BattleTests.StartStage(1, 1);
+        Until(() => BattleTests.InputWanted(modal));
+        modal.ChangeOptionType(1);
+        modal.stateMachine.StartAUTO_MODE();
+        result = BattleTests.Fight(modal, null);
+        Assert.True(modal.BattleResultData.IsBattleWin);
+        BattleTests.CloseResult(result);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void DebugMenuAddsAMoveCardToTheRunsBagAndAnElementOfEachKindTheCraftingPageCounts()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N);
+        DebugMenu.Instance.OnMenuButtonClick();
+        foreach (var item in new[] { "テスト", "SCテスト", "育成", "道具", "カード", "Move_3追加" }) DebugTests.Choose(item);
+        TalentPlanGame.Instance.OpenCardBag();
+        EngineLoop.Run(2);
+        Assert.Equal(new[] { "Move_3" }, Modal<CardItemBackpackModal>().buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text));
+        Modal<CardItemBackpackModal>().DoClose();
+        EndRun();
+        Browser.Instance.CurrentPage.transform.Find("StartButton").GetComponent<Button>().OnPointerClick(null);
+        Until(() => Page() == "DraMenu");
+
+        var added = new System.Collections.Generic.List<string>();
+        foreach (var kind in new[] { "牙", "眼", "肉", "皮", "毛", "魂" })
+        {
+            foreach (var item in new[] { "SCテスト", "バトル関連", "バトル素材", kind }) DebugTests.Choose(item);
+            added.Add(DebugMenu.CurrentItems.First().Name.Split('+')[0]);
+            DebugTests.Choose(DebugMenu.CurrentItems.First().Name);
+        }
+        Browser.Instance.CurrentPage.GetComponent<DraMenu>().GoToBattle();
+        Until(() => Page() == "DraBattleMenu");
+        Browser.Instance.CurrentPage.GetComponent<DraBattleMenu>().OnClickCreate();
+        Until(() => Page() == "DraBattleCreatePage");
+        var page = Browser.Instance.CurrentPage.GetComponent<DraBattleCreatePage>();
+        var counts = new System.Collections.Generic.Dictionary<string, string>();
+        for (int tab = 0; tab < page.Tabs.Length; tab++)
+        {
+            page.OnEquipmentTabClick(tab);
+            EngineLoop.Run(1);
+            foreach (var equipment in page.GetComponentsInChildren<DraBattleCreateEquipmentInfo>())
+            {
+                equipment.OnClick();
+                EngineLoop.Run(1);
+                foreach (var row in page.GetComponentsInChildren<DraBattleCreateElementInfo>()) counts[row.elementName.text] = row.CountMessage.text;
+            }
+        }
+        Assert.All(added, name => Assert.EndsWith("/ 10", counts[name]));
         Assert.Empty(EngineLoop.Errors);
     }
 
