@@ -32,7 +32,7 @@ public static class Program
         var clock = Stopwatch.StartNew();
         var shown = "";
         int waitUntil = 1; // a player acts once the first frame has run (its Starts load the save)
-        double paced = 0;
+        double due = 0;
         while (!Application.QuitRequested)
         {
             if (EngineLoop.FrameCount >= waitUntil && lines.TryTake(out var cmd))
@@ -47,8 +47,8 @@ public static class Program
                 var screen = Describe();
                 if (screen != shown) Console.Write(shown = screen);
             }
-            // Frames keep the pace of Application.targetFrameRate (--fps), 60 when unset.
-            var ahead = (long)(++paced * 1000 / FrameRate - clock.ElapsedMilliseconds);
+            // Each frame takes 1/Application.targetFrameRate s (--fps), 1/60 when unset.
+            var ahead = (long)((due += 1000 / FrameRate) - clock.ElapsedMilliseconds);
             if (ahead > 0) Thread.Sleep((int)ahead);
         }
         EngineLoop.Quit();
