@@ -382,10 +382,10 @@ public class BattleSystemActionCommandResult : State
                                         {
                                             if (!state_.host_.battleModal.BattleEnemySlots[i].IsAlive())
                                             {
-                                                if (summonCounter <= 0) break;
+                                                if (summonCounter <= 0 || randomPickList.Count == 0) break;
 
-                                                // An empty pick list makes this index out of range
-                                                // when a slot is free.
+                                                // An empty pick list ends summoning before an index
+                                                // is drawn.
                                                 var randomIndex = Random.Range(0, randomPickList.Count);
                                                 var newEnemyBattleUiData = GetEnemyBattleData(randomPickList[randomIndex]).GetBattleUiData();
 
