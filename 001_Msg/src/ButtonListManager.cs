@@ -28,7 +28,7 @@ public abstract class ButtonListManager : MonoBehaviour, IInteractive<UpdateFram
     {
         // A ButtonBase assigned in the inspector wins; otherwise the first pool found, including
         // inactive children.
-        ButtonBase = ButtonBase ?? GetComponentInChildren<PoolBehaviour>(true);
+        if (ButtonBase == null) { ButtonBase = GetComponentInChildren<PoolBehaviour>(true); }
     }
 
     private void deslectAll()
