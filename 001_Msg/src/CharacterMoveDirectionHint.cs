@@ -289,9 +289,8 @@ public class CharacterMoveDirectionHint : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks masuCnt distinct squares from the last search, skipping the player's square and types
-    /// that disallow NPCs. The loop never ends if too few such squares exist, and Random.Range over
-    /// an empty dictionary leaves index 0, so ElementAt throws.
+    /// Picks up to masuCnt distinct squares from the last search, skipping the player's square and
+    /// types that disallow NPCs; it stops early when no such square is left.
     /// </summary>
     public List<MapDataLoader.NowActiveNpcInfo> GetRandomNPCMasu(int masuCnt)
     {
@@ -308,6 +307,13 @@ public class CharacterMoveDirectionHint : MonoBehaviour
             bool allowGenerate = false;
 
             Masu currenSelectMasu = null;
+
+            if (!nextMovableMasuDictionary.Keys.Any(k => k.Key != DRAGameMaster.Instance.Player.currentStopMasu
+                && !allowMasu.Contains(k.Key)
+                && t.GetMasuDataByMasuType(k.Key.masuType).AllowSetNpc))
+            {
+                break;
+            }
 
             do
             {
