@@ -839,8 +839,8 @@ public partial class CharacterPropertyBase : MonoBehaviour
                         case DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_KIZETSU:
                             continue;
                         // A sleeper hit since the last turn start wakes here. Setting EffectTime
-                        // to 0 is followed by the -1 below, leaving -1, which the removal pass
-                        // still catches.
+                        // to 0 lets the removal pass catch it; sleep skips the decrement below
+                        // because DoTurnStartCheck already counts it down.
                         case DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_SLEEP:
                             // ダメージを受けていなかったらスキップ、ダメージを受けていたらスリープ解除
                             if (isOnDamage)
@@ -848,7 +848,7 @@ public partial class CharacterPropertyBase : MonoBehaviour
                                 state_.host_.battleModal.AddBattleMessage(DataConvertBase<CommonTextManager>.Instance.GetBattleMessage("badstatus_clear").Replace("${target}", characterName).Replace("${badstatus}", DataConvertBase<CommonTextManager>.Instance.GetBattleBadStatus("NAME_003")));
                                 currentSkillStates[i].EffectTime = 0;
                             }
-                            break;
+                            continue;
                         // EXCITE and KYOMU both add the state's kakusei value to the gauge and
                         // reuse the same message key. The gauge stays clamped to 0..100.
                         case DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_EXCITE:
