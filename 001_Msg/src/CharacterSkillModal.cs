@@ -317,6 +317,7 @@ public class CharacterSkillModal : Modal
 
             tmp.Init(this, data, skillPacks[i].GetSkillLevel());
             tmp.self.onClick.AddListener(() => { tmp.SetSelected(); });
+            CurrentSkillButtonList.Add(tmp);
 
             if (i == currentSelectIndex)
             {
