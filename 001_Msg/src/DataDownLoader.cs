@@ -111,14 +111,14 @@ public class DataDownloader : MonoBehaviour
                     string uKey = sskey;
                     var path = Path.Combine(Application.persistentDataPath, "Data", $"{uKey}.dat");
                     // A cached copy is used only when the key was saved before;
-                    // ForceUpdateGoogleData always refetches and overwrites the file.
-                    if (PlayerPrefs.HasKey(uKey) == false || ForceUpdateGoogleData)
+                    // ForceUpdateGoogleData refetches and overwrites the file when the request succeeds.
+                    if (!webRequest.isNetworkError && (PlayerPrefs.HasKey(uKey) == false || ForceUpdateGoogleData))
                     {
                         finalResult = webRequest.downloadHandler.text;
                         SimpleSaveTextFile.SaveTextFile(path, finalResult);
                         PlayerPrefs.SetInt(uKey, 1);
                     }
-                    else
+                    else if (PlayerPrefs.HasKey(uKey))
                     {
                         finalResult = SimpleSaveTextFile.ReadTextFile(path);
                     }
@@ -137,6 +137,7 @@ public class DataDownloader : MonoBehaviour
                 {
                     tableIds.Add(sheetList[i]);
                 }
+                isOnDownloading = tableIds.Count > 0;
 
                 if (useSubTable)
                 {
@@ -257,7 +258,7 @@ public class DataDownloader : MonoBehaviour
                 using (var webRequest = UnityWebRequest.Get(downloadUrl))
                 {
                     yield return webRequest.SendWebRequest();
-                    if (webRequest.isNetworkError)
+                    if (webRequest.isNetworkError || webRequest.isHttpError)
                     {
                         Debug.LogError("Net work error !");
                         tableDownloadState = TableDownloadState.Error;
@@ -285,7 +286,7 @@ public class DataDownloader : MonoBehaviour
             using (var webRequest = UnityWebRequest.Get(downloadUrl))
             {
                 yield return webRequest.SendWebRequest();
-                if (webRequest.isNetworkError)
+                if (webRequest.isNetworkError || webRequest.isHttpError)
                 {
                     Debug.LogError("Net work error !");
                     tableDownloadState = TableDownloadState.Error;
@@ -321,7 +322,7 @@ public class DataDownloader : MonoBehaviour
                 using (var webRequest = UnityWebRequest.Get(downloadUrl))
                 {
                     yield return webRequest.SendWebRequest();
-                    if (webRequest.isNetworkError)
+                    if (webRequest.isNetworkError || webRequest.isHttpError)
                     {
                         Debug.LogError("Net work error !");
                         tableDownloadState = TableDownloadState.Error;
@@ -349,7 +350,7 @@ public class DataDownloader : MonoBehaviour
             using (var webRequest = UnityWebRequest.Get(downloadUrl))
             {
                 yield return webRequest.SendWebRequest();
-                if (webRequest.isNetworkError)
+                if (webRequest.isNetworkError || webRequest.isHttpError)
                 {
                     Debug.LogError("Net work error !");
                     tableDownloadState = TableDownloadState.Error;
@@ -371,7 +372,7 @@ public class DataDownloader : MonoBehaviour
     /// </summary>
     internal static void tableData(string data)
     {
-        if (lastDownloadData.Length > 1)
+        if (data != null && lastDownloadData.Length > 1)
         {
             lastDownloadData += DetachString + data;
         }
