@@ -177,9 +177,9 @@ public class DataParameterConverter : MonoBehaviour
     private static bool toBool(string value) { return bool.Parse(value); }
 
     /// <summary>
-    /// Parses with the current culture, so the decimal separator depends on the device locale.
+    /// Parses with the invariant culture, so the decimal separator is always '.'.
     /// </summary>
-    private static float toFloat(string value) { return float.Parse(value); }
+    private static float toFloat(string value) { return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); }
     /// <summary>
     /// Elements are separated by '/', and empty parts are dropped, e.g. "1/2//3" gives {1, 2, 3}.
     /// </summary>
