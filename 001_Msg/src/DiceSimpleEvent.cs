@@ -35,6 +35,7 @@ public class DiceSimpleEvent : SimpleEventBase
 	public override void Awake()
 	{
 		base.Awake();
+		SetNameCache();
 		if (diceImage == null)
 		{
 			diceImage = GetComponent<Image>();
