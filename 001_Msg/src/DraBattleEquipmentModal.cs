@@ -89,7 +89,9 @@ public class DraBattleEquipmentModal : Modal
     }
     public void OnEquipmentItemBtnClick()
     {
-        // PickedInfo stays null until an entry is clicked, so this expects a prior pick.
+        // PickedInfo stays null until an entry is clicked, so nothing is equipped before a pick.
+        if (PickedInfo == null)
+            return;
         EquipItem(PickedInfo);
     }
 
