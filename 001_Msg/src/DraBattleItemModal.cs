@@ -34,10 +34,10 @@ public class DraBattleItemModal : Modal
 
     public void OnTabClick(int tabIndex)
     {
-        // The chosen tab and its front line are hidden while every other tab is shown with the
-        // unselected sprite, so exactly one tab is hidden at a time.
+        // The chosen tab's front line is hidden and the tab shows the selected sprite, while every
+        // other tab is shown with the unselected sprite and its front line.
         FrontButtonLine[tabIndex].SetActive(false);
-        Tabs[tabIndex].gameObject.SetActive(false);
+        Tabs[tabIndex].gameObject.SetActive(true);
         Tabs[tabIndex].image.sprite = onSelectingSprite;
         for (int i = 0; i < Tabs.Length; i++)
         {
