@@ -107,6 +107,10 @@ public class DraBattlePartyPage : Page
     }
     public void OnEquipmentClick(int index)
     {
+        if (focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count)
+        {
+            return;
+        }
         mainCanvasGroup.interactable = false;
         SGPC.LockGamePadInput();
         Browser.ShowModal("DraBattleEquipmentModal",new ModalOption()
@@ -241,6 +245,10 @@ public class DraBattlePartyPage : Page
                     characterInfo.CharacterTitle.text = "";
                     characterInfo.LvText.gameObject.SetActive(false);
                     characterInfo.Lv.text = "";
+                    for (var j = 0; j < skillButtons.Length; j++)
+                    {
+                        skillButtons[j].interactable = false;
+                    }
                 }
                 else
                 {
@@ -338,7 +346,7 @@ public class DraBattlePartyPage : Page
     /// </summary>
     public void OnChangeMemberSortClick(int offset)
     {
-        if(MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count == 0)
+        if(MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count <= focusingCharacterIndex)
         {
             return;
         }
@@ -366,6 +374,10 @@ public class DraBattlePartyPage : Page
     /// </summary>
     public void OnBestEquipmentBtnClick()
     {
+        if (focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count)
+        {
+            return;
+        }
         IkuseiEquipmentList.EquipmenetPart bestPart = new IkuseiEquipmentList.EquipmenetPart();
         for (var equipmentType = 1; equipmentType < 6; equipmentType++)
         {
@@ -418,6 +430,10 @@ public class DraBattlePartyPage : Page
 
     public void OnReleaseAllEquipmentBtnClick()
     {
+        if (focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count)
+        {
+            return;
+        }
         MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex][focusingCharacterIndex].EquipmentInfo = new IkuseiEquipmentList.EquipmenetPart();
         RefreshPartyPage();
     }
