@@ -344,7 +344,7 @@ public class EnemyDataManager : DataConvertBase<EnemyDataManager>
 
                     monster_name = lineInfo[3],
 
-                    probability = (lineInfo[4].Length > 0 ? float.Parse(lineInfo[4]) : 0),
+                    probability = (lineInfo[4].Length > 0 ? float.Parse(lineInfo[4], System.Globalization.CultureInfo.InvariantCulture) : 0),
                 });
             }
             else
@@ -392,7 +392,7 @@ public class EnemyDataManager : DataConvertBase<EnemyDataManager>
         List<float> informationList = new List<float>();
         for(int i = 0; i < count; i += offset)
         {
-            informationList.Add(float.Parse(lineInfo[startIndex + i]));
+            informationList.Add(float.Parse(lineInfo[startIndex + i], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         return informationList;
