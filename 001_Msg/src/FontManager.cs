@@ -197,6 +197,10 @@ public class FontManager : SerializedMonoSingleton<FontManager>
                         }
                     }
                 }
+                else
+                {
+                    ret = true;
+                }
             }
 
             if (!ret)
