@@ -71,8 +71,8 @@ namespace Game
     
 
     /// <summary>
-    /// One shared 1 MiB (1 &lt;&lt; 20 = 1,048,576 bytes) buffer. Each file gets a single Read, so
-    /// bytes past this size are never parsed, and loads must not overlap.
+    /// One shared buffer, initially 1 MiB (1 &lt;&lt; 20 = 1,048,576 bytes) and grown as needed. Each
+    /// file is read to its end, and loads must not overlap.
     /// </summary>
     private static byte[] buf_ = new byte[1 << 20];
 
@@ -194,7 +194,14 @@ namespace Game
           {
             // Stream.Read may return fewer bytes than requested, and only readSize bytes are
             // parsed.
-            readSize = str.Read(buf_, 0, buf_.Length);
+            readSize = 0;
+            int n;
+            while((n = str.Read(buf_, readSize, buf_.Length - readSize)) > 0)
+            {
+              readSize += n;
+              if(readSize == buf_.Length)
+                Array.Resize(ref buf_, buf_.Length * 2);
+            }
           }
           results.AddRange(PbFile.ReadPbList<T>(constructor, buf_, 0, readSize).ToList());
         }
