@@ -7,7 +7,8 @@ namespace Game
     public static string ReadAllText(this IFileSystem fs, string path)
     {
       // StreamReader's default UTF-8 decoding with byte-order-mark detection applies.
-      return new StreamReader(fs.OpenRead(path)).ReadToEnd();
+      using(var reader = new StreamReader(fs.OpenRead(path)))
+        return reader.ReadToEnd();
     }
   }
 
