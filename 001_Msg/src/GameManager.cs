@@ -351,7 +351,7 @@ public class GameManager : SerializedMonoSingleton<GameManager>
         data.DebugShowStatus = Input.GetKeyDown(KeyCode.F1);
 
         data.PadData = (int)VirtualInputManager.GameUpdatePad(padData);
-        data.PadLeftAxisX = VirtualInputManager.PadLeftAxisX;
+        data.PadLeftAxisX += VirtualInputManager.PadLeftAxisX;
         // Subtracting keeps the negated sign convention of line 675.
         data.PadLeftAxisY -= VirtualInputManager.PadLeftAxisY;
 
