@@ -174,15 +174,17 @@ public class IkuseiCardList
         /// </summary>
         public void LoadData(string data)
         {
-            // Loaded cards come fresh from the card table, so effect time is 0 rather than what
-            // CheckEffectTime would give.
+            // Loaded cards come fresh from the card table, and their effect time is set again by
+            // CheckEffectTime.
             SaveCharacterCardPack loadData = JsonUtility.FromJson<SaveCharacterCardPack>(data);
             CardBag = new List<SimpleCard>();
             if (loadData.Cards.Length > 0)
             {
                 foreach (var newCardId in loadData.Cards)
                 {
-                    CardBag.Add(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(newCardId).GetSimpleCard());
+                    SimpleCard loadedCard = DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(newCardId).GetSimpleCard();
+                    loadedCard.CheckEffectTime();
+                    CardBag.Add(loadedCard);
                 }
             }
         }
@@ -200,8 +202,7 @@ public class IkuseiCardList
                 // 新鮮な鮭
                 if (CardBag[i].m_ID == 40)
                 {
-                    // Card 40 counts down each turn; at 0 it is swapped for card 41, and a loaded
-                    // card already at 0 is swapped on the first call.
+                    // Card 40 counts down each turn; at 0 it is swapped for card 41.
                     if (CardBag[i].m_EffectTime > 0)
                     {
                         CardBag[i].m_EffectTime--;
@@ -402,6 +403,16 @@ public class IkuseiCardList
                 log = new CardLogInfo().Set(card);
                 log.m_EffectTime = loadData.totalEffectTime[i];
                 totalUsedCard.Add(log);
+            }
+            IsDoubleEffect = totalUsedCard.Exists(x => x.m_ID == 19 && x.m_EffectTime > 0);
+            if (IsDoubleEffect)
+            {
+                MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().FindAll(
+                    x => x.m_ID == 19
+                    ).ForEach(x =>
+                    {
+                        x.CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE_SELLABLE;
+                    });
             }
         }
     }
