@@ -197,8 +197,7 @@ public class IkuseiEquipmentList
         }
 
         /// <summary>
-        /// Saved ids are used directly as list indexes, so each item must be stored at the index
-        /// equal to its id; -1 leaves the slot at its current value.
+        /// Saved ids are matched against each entry's own id; -1 leaves the slot at its current value.
         /// </summary>
         public void LoadData(string data,bool isIkusei)
         {
@@ -208,23 +207,23 @@ public class IkuseiEquipmentList
                 List<IkuseiEquipmentList.EquipmenetList> equipmenetLists = DataConvertBase<IkuseiEquipmenetDataManager>.Instance.GetEquipmenetLists();
                 if (loadData.Weapon != -1)
                 {
-                    SetEquipment(equipmenetLists[loadData.Weapon].GetSimpleEquipment());
+                    SetEquipment(equipmenetLists.Find(e => e.m_ID == loadData.Weapon).GetSimpleEquipment());
                 }
                 if (loadData.HeadGear != -1)
                 {
-                    SetEquipment(equipmenetLists[loadData.HeadGear].GetSimpleEquipment());
+                    SetEquipment(equipmenetLists.Find(e => e.m_ID == loadData.HeadGear).GetSimpleEquipment());
                 }
                 if (loadData.Armor != -1)
                 {
-                    SetEquipment(equipmenetLists[loadData.Armor].GetSimpleEquipment());
+                    SetEquipment(equipmenetLists.Find(e => e.m_ID == loadData.Armor).GetSimpleEquipment());
                 }
                 if (loadData.Shoes != -1)
                 {
-                    SetEquipment(equipmenetLists[loadData.Shoes].GetSimpleEquipment());
+                    SetEquipment(equipmenetLists.Find(e => e.m_ID == loadData.Shoes).GetSimpleEquipment());
                 }
                 if (loadData.Accessory != -1)
                 {
-                    SetEquipment(equipmenetLists[loadData.Accessory].GetSimpleEquipment());
+                    SetEquipment(equipmenetLists.Find(e => e.m_ID == loadData.Accessory).GetSimpleEquipment());
                 }
                 // Jinki entries are added on top of whatever the list already holds, and only on
                 // this branch.
@@ -232,7 +231,7 @@ public class IkuseiEquipmentList
                 {
                     foreach (var jimki in loadData.Jimki)
                     {
-                        Jinki.Add(equipmenetLists[jimki].GetSimpleEquipment());
+                        Jinki.Add(equipmenetLists.Find(e => e.m_ID == jimki).GetSimpleEquipment());
                     }
                 }
             }
@@ -241,23 +240,23 @@ public class IkuseiEquipmentList
                 List<BattleEquipmentList> battleEquipmentLists = DataConvertBase<IkuseiEquipmenetDataManager>.Instance.GetBattleEquipmentLists();
                 if (loadData.Weapon != -1)
                 {
-                    SetEquipment(battleEquipmentLists[loadData.Weapon].GetSimpleEquipment());
+                    SetEquipment(battleEquipmentLists.Find(e => e.m_ID == loadData.Weapon).GetSimpleEquipment());
                 }
                 if (loadData.HeadGear != -1)
                 {
-                    SetEquipment(battleEquipmentLists[loadData.HeadGear].GetSimpleEquipment());
+                    SetEquipment(battleEquipmentLists.Find(e => e.m_ID == loadData.HeadGear).GetSimpleEquipment());
                 }
                 if (loadData.Armor != -1)
                 {
-                    SetEquipment(battleEquipmentLists[loadData.Armor].GetSimpleEquipment());
+                    SetEquipment(battleEquipmentLists.Find(e => e.m_ID == loadData.Armor).GetSimpleEquipment());
                 }
                 if (loadData.Shoes != -1)
                 {
-                    SetEquipment(battleEquipmentLists[loadData.Shoes].GetSimpleEquipment());
+                    SetEquipment(battleEquipmentLists.Find(e => e.m_ID == loadData.Shoes).GetSimpleEquipment());
                 }
                 if (loadData.Accessory != -1)
                 {
-                    SetEquipment(battleEquipmentLists[loadData.Accessory].GetSimpleEquipment());
+                    SetEquipment(battleEquipmentLists.Find(e => e.m_ID == loadData.Accessory).GetSimpleEquipment());
                 }
             }
         }
