@@ -50,14 +50,14 @@ public class ImageNumber : MonoBehaviour {
 			// NumberImages is indexed directly by digit, so it needs sprites for 0 to 9 in that
 			// order.
 			Images[imageIndex].sprite = NumberImages[numberImageIndex];
-			currentNumber_[imageIndex] = numberImageIndex;
+			currentNumber_[imageIndex] = num;
 		}
 	}
 
 	public void SetImageNumberAll(int num)
 	{
 		bool force = false;
-		// The first call allocates the digit cache and forces every image to update.
+		// The first call allocates the number cache and forces every image to update.
 		if (currentNumber_ == null) {
 			currentNumber_ = new int[Images.Length];
 			force = true;
