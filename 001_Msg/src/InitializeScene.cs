@@ -251,6 +251,8 @@ public class InitializeScene : MonoBehaviour
 
 		var sw = new System.Diagnostics.Stopwatch();
 		var writeCounter = 0;
+		var writeTasks = new System.Collections.Generic.List<System.Threading.Tasks.Task>();
+		var failedWrites = new System.Collections.Concurrent.ConcurrentBag<string>();
 
 		sw.Start();
 		foreach (var kv in dirHashList)
@@ -288,7 +290,7 @@ public class InitializeScene : MonoBehaviour
 			while (writeCounter > 8) yield return null;
 			// Writes run on pool threads so the frame loop keeps going; the counter grows only
 			// once a task starts, so more than 8 writes can be in flight at once.
-			System.Threading.Tasks.Task.Run(() =>
+			writeTasks.Add(System.Threading.Tasks.Task.Run(() =>
 			{
 				System.Threading.Interlocked.Increment(ref writeCounter);
 				try
@@ -299,9 +301,10 @@ public class InitializeScene : MonoBehaviour
 				{
 					Debug.Log("Write All Byte Fail :" + e.Message);
 					Debug.LogException(e);
+					failedWrites.Add(kv.Value);
 				}
 				System.Threading.Interlocked.Decrement(ref writeCounter);
-			});
+			}));
 
 			if ((++cnt) % updateInterval == 0)
 			{
@@ -313,10 +316,17 @@ public class InitializeScene : MonoBehaviour
 		sw.Stop();
 		Debug.Log($"DataSetup: {sw.ElapsedMilliseconds / 1000.0f}s");
 
-		// The hash list and version mark are written after the loop, even while writes may still
-		// be running.
+		// The hash list and version mark are written once all writes have finished.
+		while (writeTasks.Any((t) => !t.IsCompleted)) yield return null;
+		foreach (var failed in failedWrites)
+		{
+			hashList.Remove(failed);
+		}
 		System.IO.File.WriteAllLines(hashListPath, hashList.Select((kv) => ZString.Format("{0}:{1}", kv.Key, kv.Value)));
-		System.IO.File.WriteAllBytes(versionFilePath, rfs.ReadAllBytes("drv3_data/version"));
+		if (failedWrites.IsEmpty)
+		{
+			System.IO.File.WriteAllBytes(versionFilePath, rfs.ReadAllBytes("drv3_data/version"));
+		}
 	}
 
 	private string getStartUrl()
