@@ -339,7 +339,7 @@ public class ModelManager : RenderManager<ModelManager, Msg.ModelList>
                 // applied as extra tilts around axes derived from the camera direction.
                 pos.y = target.transform.position.y;//y軸上固定.
                 target.transform.LookAt(pos);
-                Quaternion rot = Quaternion.Euler(-gmo.Rot.ToRawVector3());
+                Vector3 rot = -gmo.Rot.ToRawVector3();
                 if (rot.z != 0)
                 {
                     target.transform.Rotate(new Vector3(pos.x - target.transform.position.x, 0, pos.z - target.transform.position.z), rot.z);
@@ -353,7 +353,7 @@ public class ModelManager : RenderManager<ModelManager, Msg.ModelList>
             {
                 Vector3 pos = CameraManager.Instance.Camera3D[0].transform.position;
                 target.transform.LookAt(pos);
-                Quaternion rot = Quaternion.Euler(-gmo.Rot.ToRawVector3());
+                Vector3 rot = -gmo.Rot.ToRawVector3();
                 if (rot.z != 0)
                 {
                     target.transform.Rotate(new Vector3(pos.x - target.transform.position.x, 0, pos.z - target.transform.position.z), rot.z);
@@ -502,8 +502,8 @@ public class ModelManager : RenderManager<ModelManager, Msg.ModelList>
         }
         materialCache2s.Clear();
         // After the model is removed, every focus-line material cache is destroyed and cleared,
-        // including entries for other models. The result always reports Error as true.
-        return new GmoUnloadResult() { Error = true };
+        // including entries for other models. The result reports no error.
+        return new GmoUnloadResult();
     }
     public GmoAnimeEndGetResult GmoAnimeEndGet(int modelNo, int srcNo)
     {
