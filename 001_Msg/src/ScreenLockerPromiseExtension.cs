@@ -11,9 +11,9 @@ public static class ScreenLockerPromiseExtension
     {
         // The lock is taken at once, before the promise settles.
         ScreenLocker.Lock();
-        // Unlock is chained on resolution only; a rejection passes through this Then without
+        // Unlock is chained on both resolution and rejection; a rejection is passed on after
         // unlocking.
-        return promise.Then(() => ScreenLocker.Unlock());
+        return promise.Then(() => ScreenLocker.Unlock(), ex => { ScreenLocker.Unlock(); throw ex; });
     }
 
     /// <summary>
@@ -25,6 +25,8 @@ public static class ScreenLockerPromiseExtension
     {
         ScreenLocker.Lock();
         // The resolved value is handed on unchanged after unlocking.
-        return promise.Then(x => { ScreenLocker.Unlock(); return x; });
+        return promise.Then(
+            x => { ScreenLocker.Unlock(); return Promise<T>.Resolved(x); },
+            ex => { ScreenLocker.Unlock(); return Promise<T>.Rejected(ex); });
     }
 }
