@@ -188,7 +188,7 @@ public class SimpleGamePadCatcher : MonoBehaviour
 		IsOnLockInput = false;
 		// The button selected before locking becomes the default again, reselected after 0.25
 		// seconds.
-		BindDefaultButtonAndAutoSelect(lastSelect, 0.25f);
+		BindDefaultButtonAndAutoSelect(lastSelect != null ? lastSelect : defaultSelectButton, 0.25f);
 	}
 
 	private void Update()
@@ -295,6 +295,11 @@ public class SimpleGamePadCatcher : MonoBehaviour
 			if (hostPadState.RightShoulder)
 			{
 				DoButtonEvent(RS_ButtonAction);
+				return;
+			}
+			if (hostPadState.Option)
+			{
+				DoButtonEvent(Option_ButtonDownUpAction);
 				return;
 			}
 		}
