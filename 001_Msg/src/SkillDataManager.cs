@@ -172,6 +172,8 @@ public class SkillDataManager : DataConvertBase<SkillDataManager>
         for (int i = 1; i < result.Length; i++)
         {
             string[] column = result[i].Split(new char[] { ',' });
+            if (result[i].Trim().Length == 0)
+                continue;
 
             // A row with a type but an empty level column still reaches int.Parse, which throws on
             // the empty string.
@@ -247,8 +249,8 @@ public class SkillDataManager : DataConvertBase<SkillDataManager>
                     m_FragmentRed = column[12].Length > 0 ? Int32.Parse(column[12]) : 0,
                     m_FragmentBlue = column[13].Length > 0 ? Int32.Parse(column[13]) : 0,
                     m_FragmentGreen = column[14].Length > 0 ? Int32.Parse(column[14]) : 0,
-                    m_Value_1 = column[9].Length > 0 ? float.Parse(column[9]) : 0,
-                    m_Value_2 = column[10].Length > 0 ? float.Parse(column[10]) : -1,
+                    m_Value_1 = column[9].Length > 0 ? float.Parse(column[9], System.Globalization.CultureInfo.InvariantCulture) : 0,
+                    m_Value_2 = column[10].Length > 0 ? float.Parse(column[10], System.Globalization.CultureInfo.InvariantCulture) : -1,
                     // 廃止されてる m_Value_3
                     m_EffectId = 0,
                     m_SE = "",
@@ -292,6 +294,8 @@ public class SkillDataManager : DataConvertBase<SkillDataManager>
         for (int i = 1; i < result.Length; i++)
         {
             string[] column = result[i].Split(new char[] { ',' });
+            if (result[i].Trim().Length == 0)
+                continue;
 
             if (column[1].Length != 0 || column[4].Length != 0)
             {
@@ -315,8 +319,8 @@ public class SkillDataManager : DataConvertBase<SkillDataManager>
                 {
                     m_ID = Int32.Parse(column[0]),
                     m_SkillID = StatusEffectKind,
-                    m_Value_1 = column[3].Length > 0 ? float.Parse(column[3]) : -1,
-                    m_Value_2 = column[6].Length > 0 ? float.Parse(column[6]) : -1,
+                    m_Value_1 = column[3].Length > 0 ? float.Parse(column[3], System.Globalization.CultureInfo.InvariantCulture) : -1,
+                    m_Value_2 = column[6].Length > 0 ? float.Parse(column[6], System.Globalization.CultureInfo.InvariantCulture) : -1,
                     m_Level = statusLevel,
                     m_skillName = name,
                     m_skillDescription = description,
