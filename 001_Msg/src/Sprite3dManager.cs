@@ -164,6 +164,8 @@ public class Sprite3dManager : RenderManager<Sprite3dManager,Msg.Sprite3dList>
                 {
                     g = cacheSprite_[i];
                     g.transform.localPosition = Vector3.zero;
+                    g.transform.localScale = Vector3.one;
+                    g.transform.localRotation = Quaternion.identity;
                     var gInfo = g.transform.GetComponent<Sprite3dInfo>();
                     mr = g.transform.GetComponent<MeshRenderer>();
                     cg = g.transform.GetComponent<MeshFilter>();
@@ -244,8 +246,12 @@ public class Sprite3dManager : RenderManager<Sprite3dManager,Msg.Sprite3dList>
                         }
                     }
 
-                    // A new Mesh is made every frame per sprite and the previous one is not
+                    // A new Mesh is made every frame per sprite and the previous one is
                     // destroyed.
+                    if (cg.sharedMesh != null)
+                    {
+                        UnityEngine.Object.Destroy(cg.sharedMesh);
+                    }
                     cg.mesh = new Mesh();
                     cg.name = "";
 
