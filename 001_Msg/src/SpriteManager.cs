@@ -215,14 +215,15 @@ public class SpriteManager : RenderManager<SpriteManager, Msg.SpriteList>
             {
                 continue;
             }
-            // Sprites with no position data are skipped before any Pos index is read.
-            if (info.Pos.Count == 0)
+            // Sprites with fewer than twelve position values (three vertices) are skipped before any
+            // Pos index is read.
+            if (info.Pos.Count < 12)
             {
                 if (LogEnabled) log($"[SpriteManager] broken position size:{info.Pos.Count}\n");
                 continue;
             }
 
-            if (info.SrdPath.Contains("t_concentrate") || info.SrdPath.Contains("t_untrue"))
+            if (info.SrdPath.Contains("t_concentrate") || info.SrdPath.Contains("t_untrue") || info.SrdPath.Contains("t_scrum_tex_pl"))
             {
                 useProjection = true;
             }
