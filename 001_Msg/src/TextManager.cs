@@ -318,7 +318,7 @@ public class TextManager : RenderManager<TextManager, Msg.TextList>
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
                     // If the closing '>' is missing, reading stops at the end of the codes. The
                     // partial text is then treated as a command, and the outer loop ends.
-                    while (txt.Codes[messageCount] != 62/*'>'*/)
+                    while (messageCount < txt.Codes.Count && txt.Codes[messageCount] != 62/*'>'*/)
                     {    // '>'までの文字を取得する
                         sb.Append(System.Convert.ToChar(txt.Codes[messageCount]));
                         messageCount++;
