@@ -81,7 +81,7 @@ public class TreasureChestDataManager : DataConvertBase<TreasureChestDataManager
         for(int i = 1; i < result.Length; i++)
         {
             string[] column = result[i].Split(new char[] { ',' });
-            if(column[1].Length !=0)
+            if(column.Length > 1 && column[1].Length !=0)
             {
                 int ID = int.Parse(column[0]);
                 TreasureChestData.TreasureChestList list = new TreasureChestData.TreasureChestList()
