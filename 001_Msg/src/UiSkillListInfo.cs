@@ -227,7 +227,15 @@ public class UiSkillListInfo : MonoBehaviour
             Process.Remove(removeResult);
             Destroy(removeResult.gameObject);
         }
-        SetBaseInfoByLv(CurrentLevel + PreviwLevelCount);
+        if (PreviwLevelCount > 0)
+        {
+            SetBaseInfoByLv(CurrentLevel + PreviwLevelCount);
+        }
+        else
+        {
+            skillUiManager.CheckIsOnLearnLimit();
+            SetBaseInfo(AllLvData[CurrentLevel]);
+        }
     }
 
     public void SetSelected() {
