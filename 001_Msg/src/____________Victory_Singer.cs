@@ -252,6 +252,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 				// Log handling: stepping back onto the square recorded one entry below the top
 				// counts as undoing a step and restores that entry's move amount; any other square
 				// costs one point and pushes a new entry.
+				bool flag3 = false;
 				if (DRAGameMaster.Instance.canMoveAmount >= 1)
 				{
 					moveLog item = turnMoveLogList.Pop();
@@ -296,7 +297,9 @@ public class DraPlayer : Block<DraPlayerBehavior>
 					// Boss battle squares end the move at once, whatever points are left.
 					if (DRAGameMaster.Instance.canMoveAmount > 0 && !currentStopMasu.masuType.ToString().Contains("BattleBoss"))
 					{
+						int num3 = (AutoMovePath != null) ? AutoMovePath.Count : 0;
 						DoGetNextAndMove();
+						flag3 = num3 > 0 && AutoMovePath != null && AutoMovePath.Count < num3;
 					}
 				}
 				if (DRAGameMaster.Instance.canMoveAmount <= 0 || currentStopMasu.masuType.ToString().Contains("BattleBoss"))
@@ -343,8 +346,15 @@ public class DraPlayer : Block<DraPlayerBehavior>
 				{
 					// Points remain but the path is exhausted: the character stays idle and waits
 					// for the next direction to be chosen.
-					autoMoving = false;
-					isMoving = false;
+					if (!flag3)
+					{
+						autoMoving = false;
+						isMoving = false;
+					}
+					else
+					{
+						AnimationManager.DoMove(currentGoDirection);
+					}
 					if (TalentPlanGame.Instance != null)
 					{
 						TalentPlanGame.Instance.UpdateMoveAmount(DRAGameMaster.Instance.canMoveAmount);
