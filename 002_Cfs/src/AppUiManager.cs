@@ -54,6 +54,7 @@ public class AppUiManager : MonoBehaviour
         if(prevSelected_ == null)
         {
             highlightImageObj_.SetActive(false);
+            prevPrevSelected_ = null;
             return;
         }
 
