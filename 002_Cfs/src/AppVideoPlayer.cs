@@ -29,6 +29,7 @@ public class AppVideoPlayer : MonoBehaviour
         TargetImage.texture = renderTexture_;
         // Null makes the RawImage draw the render texture with the default UI material.
         TargetImage.material = null;
+        videoPlayer_.Play();
     }
     public void Stop()
     {
