@@ -403,7 +403,7 @@ namespace ElneVex
                 {
                     for (Record r = c_.dirtyRecordHead_; r != null; r = r.Next) { s += sizeRecord(r, false); }
                 }
-                if (withHeader) { if (withHeader) { s += GetHeaderSize(); } s += sizeInt(s); }
+                if (withHeader) { s += sizeInt(s); s += GetHeaderSize(); }
                 return s;
             }
 
@@ -509,6 +509,7 @@ namespace ElneVex
                 // the threshold is set from the dump size.
                 rebuildThreshold_ = minSize_;
                 writer_ = new Writer(c_, buf_, 0);
+                if (c_.recoveryInfo_ != null) { Rebuild(); }
             }
             private void writeHeader() { var buf = new byte[Cabinet.GetHeaderSize()]; Cabinet.PutHeader(buf, 0); stream_.Write(buf, 0, buf.Length); }
             private void check() { if (c_ == null) { throw new InvalidOperationException("No cabinet connected"); } if (disposed_) { throw new InvalidOperationException("FileStorage already disposed"); } }
