@@ -1131,9 +1131,9 @@ public partial class CharacterPropertyBase : MonoBehaviour
                         // Expected shape is "...=<chance>...=Set_<KIND>". The chance is compared
                         // against a 0..1 roll, so 0.3 means 30%. KIND must match an enum name
                         // without the STATUS_EFFECT_KIND_ID_ prefix, or the lookup throws.
-                        // float.Parse follows the current culture.
+                        // float.Parse reads '.' as the decimal separator on every device.
                         string[] sentences = CalculateMethodSentences[i].Split('=');
-                        float tryValue = float.Parse(sentences[1].Replace("Return_Int", ""));
+                        float tryValue = float.Parse(sentences[1].Replace("Return_Int", ""), System.Globalization.CultureInfo.InvariantCulture);
                         if (Random.Range(0.0f, 1.0f) < tryValue)
                         {
                             this.skillState.statusEffectKind = effectKindCache[sentences.Last().Replace("Set_", "")];

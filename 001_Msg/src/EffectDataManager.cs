@@ -82,7 +82,7 @@ public class EffectDataManager : DataConvertBase<EffectDataManager>
             var index = int.Parse(lineInfo[0]);
 
             // An empty lifetime cell becomes -1.
-            float lifeTime = lineInfo[4].Length > 0 ? float.Parse(lineInfo[4]) : -1;
+            float lifeTime = lineInfo[4].Length > 0 ? float.Parse(lineInfo[4], System.Globalization.CultureInfo.InvariantCulture) : -1;
 
             List<int> subs = new List<int>();
             // Column 11 holds sub-particle ids, either one id or several joined by '/', e.g. "4/7"
@@ -107,7 +107,7 @@ public class EffectDataManager : DataConvertBase<EffectDataManager>
                 MaterialName = lineInfo[2],
                 TextureName = lineInfo[3].Trim(),
                 LifeTime = lifeTime,
-                FPS = lineInfo[5].Length > 0 ? float.Parse(lineInfo[5]) : 30,
+                FPS = lineInfo[5].Length > 0 ? float.Parse(lineInfo[5], System.Globalization.CultureInfo.InvariantCulture) : 30,
                 Grid_X = lineInfo[6].Length > 0 ? int.Parse(lineInfo[6]) : 0,
                 Grid_Y = lineInfo[7].Length > 0 ? int.Parse(lineInfo[7]) : 0,
                 Scale_Transform = lineInfo[8].Length > 0 ? DataParameterConverter.ConverType<Vector3>(DataParameterConverter.DataType.Vector3, lineInfo[8], Vector3.one) : Vector3.one,

@@ -115,7 +115,7 @@ public class IkuseiCardDataManager : DataConvertBase<IkuseiCardDataManager>
                 titleTag = (DraIkuseiEnums.ProductTag)Enum.Parse(typeof(DraIkuseiEnums.ProductTag), col_split[2].Trim()),
                 m_No = int.Parse(col_split[3].Trim()),
                 m_EffectDescription = col_split[4],
-                m_Value_1 = float.Parse(col_split[5]),
+                m_Value_1 = float.Parse(col_split[5], System.Globalization.CultureInfo.InvariantCulture),
                 ItemRarity = (DraIkuseiEnums.ItemRarity)(int.Parse(col_split[6])),
                 Price = int.Parse(col_split[7]),
             };

@@ -96,14 +96,14 @@ public class IkuseiEquipmenetDataManager : DataConvertBase<IkuseiEquipmenetDataM
 
             IkuseiEquipmentList.EquipmentProperty property = new IkuseiEquipmentList.EquipmentProperty()
             {
-                m_hp = (data_col[3].Length > 0 ? float.Parse(data_col[3]) : 0),
-                m_cp = (data_col[4].Length > 0 ? float.Parse(data_col[4]) : 0),
-                m_str = (data_col[5].Length > 0 ? float.Parse(data_col[5]) : 0),
-                m_vit = (data_col[6].Length > 0 ? float.Parse(data_col[6]) : 0),
-                m_int = (data_col[7].Length > 0 ? float.Parse(data_col[7]) : 0),
-                m_end = (data_col[8].Length > 0 ? float.Parse(data_col[8]) : 0),
-                m_agi = (data_col[9].Length > 0 ? float.Parse(data_col[9]) : 0),
-                m_lck = (data_col[10].Length > 0 ? float.Parse(data_col[10]) : 0)
+                m_hp = (data_col[3].Length > 0 ? float.Parse(data_col[3], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_cp = (data_col[4].Length > 0 ? float.Parse(data_col[4], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_str = (data_col[5].Length > 0 ? float.Parse(data_col[5], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_vit = (data_col[6].Length > 0 ? float.Parse(data_col[6], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_int = (data_col[7].Length > 0 ? float.Parse(data_col[7], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_end = (data_col[8].Length > 0 ? float.Parse(data_col[8], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_agi = (data_col[9].Length > 0 ? float.Parse(data_col[9], System.Globalization.CultureInfo.InvariantCulture) : 0),
+                m_lck = (data_col[10].Length > 0 ? float.Parse(data_col[10], System.Globalization.CultureInfo.InvariantCulture) : 0)
             };
 
             BattleEquipmentList list = new BattleEquipmentList()
