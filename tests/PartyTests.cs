@@ -129,6 +129,19 @@ public class PartyTests : IDisposable
         Assert.Equal(baseStr, int.Parse(page.characterInfo.parameter[3].text));
         Assert.Equal(addedStr, equipped - BattleValue(GoTo<DraBattleMenu>(page.GoToDraBattleMenu)));
         Assert.Equal(new[] { blade.m_ID }, Battle.EquipmentBag.Select(e => e.m_ID));
+
+        // An empty slot in focus: its skill buttons are off and the equipment buttons do nothing.
+        page = GoTo<DraBattlePartyPage>(Page<DraBattleMenu>().OnClickGroupUpTeam);
+        page.TeamMember[1].OnMemberClick();
+        Assert.All(page.skillButtons, b => Assert.False(b.interactable));
+        page.OnBestEquipmentBtnClick();
+        page.OnReleaseAllEquipmentBtnClick();
+        page.OnEquipmentClick((int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON);
+        Assert.Null(Modal<DraBattleEquipmentModal>());
+
+        // The item list shows its chosen tab.
+        page.OnHavingItemBtnClick();
+        Assert.True(Modal<DraBattleItemModal>().Tabs[0].gameObject.activeSelf);
         Assert.Empty(EngineLoop.Errors);
     }
 
