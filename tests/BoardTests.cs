@@ -351,6 +351,16 @@ public class BoardTests : IDisposable
         Answer();
         Assert.Contains(learned, s => s.GroupId == next.GroupId && s.GetSkillLevel() == next.m_Level);
         Assert.All(colours, c => Assert.Equal(1, DRACoinManager.Instance.GetDataByEnum(c)));
+
+        // A level added on top of the learned one and taken back leaves nothing to learn.
+        row = modal.CurrentSkillButtonList[0];
+        Assert.Equal(next.m_Level, row.CurrentLevel);
+        Give(99);
+        EngineLoop.Run(2);
+        row.AddLevel();
+        Assert.NotEmpty(modal.PreviewLeranList);
+        row.DownLevel();
+        Assert.Empty(modal.PreviewLeranList);
         Assert.Empty(EngineLoop.Errors);
     }
 
