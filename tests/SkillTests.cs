@@ -62,6 +62,13 @@ public class SkillTests
         caster.DoTurnEndCheck(null, "caster", null);
         Assert.Equal(25, caster.GetCurrentSkillEffect_Status().GetStr());
         Assert.Equal(1, caster.currentSkillStates.Find(s => s.statusEffectKind == StatusEffectKind.STATUS_EFFECT_KIND_ID_STR_UP).EffectTime);
+
+        // Sleep counts down at a turn's start only, so a turn end leaves it as it was.
+        var sleep = new SkillState { statusEffectKind = StatusEffectKind.STATUS_EFFECT_KIND_ID_SLEEP, EffectTime = 2 };
+        var sleeper = Fighter(500, 80, 30, 40);
+        sleeper.currentSkillStates.Add(sleep);
+        sleeper.DoTurnEndCheck(null, "sleeper", null);
+        Assert.Equal(2, sleep.EffectTime);
     }
 
     [Fact]
