@@ -125,6 +125,7 @@ public class BoardTests : IDisposable
         var data = DRAUserData.Instance.IkuseiData;
         DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 7);
         data.CardBag.AddCard(IkuseiCardDataManager.Instance.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_Susumu_3).GetSimpleCard());
+        data.CardBag.AddCard(IkuseiCardDataManager.Instance.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_ShinsennaSake).GetSimpleCard());
         int turns = DRAGameMaster.Instance.RemainTurn, hp = data.Property.BaseProperty.GetHp();
         ThrowDice(3);
         Assert.Equal(3, DRAGameMaster.Instance.canMoveAmount);
@@ -158,6 +159,8 @@ public class BoardTests : IDisposable
         Assert.Equal(lv, DRAUserData.Instance.IkuseiData.Property.BaseProperty.GetLv());
         Assert.Equal("7", TalentPlanGame.Instance.CoinText.text);
         Assert.Contains(DRAUserData.Instance.IkuseiData.CardBag.CardBag, c => c.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Susumu_3);
+        // The fresh card has turns left after the restart.
+        Assert.Contains(DRAUserData.Instance.IkuseiData.CardBag.CardBag, c => c.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_ShinsennaSake && c.m_EffectTime > 0);
         Assert.Empty(EngineLoop.Errors);
     }
 
