@@ -14,7 +14,7 @@ using Xunit;
 /// </summary>
 public class StartTests : IDisposable
 {
-    readonly FileServer server_;
+    FileServer server_;
     readonly List<string> pages_ = new List<string>();
 
 
@@ -102,6 +102,28 @@ public class StartTests : IDisposable
         Assert.Equal("Charge", CommonTextManager.Instance.GetSkillName(skill.m_skillName));
         Assert.Equal("Slime", EnemyDataManager.Instance.GetEnemyByID(1).name);
         Assert.Equal("Move_1", IkuseiCardDataManager.Instance.GetCardListByCardId(1).m_ItemName);
+    }
+
+    [Fact]
+    public void CachedSheetsAreNotTakenFromABootWithoutTheServer()
+    {
+        InitializeScene CachingOn()
+        {
+            var scene = BootScene.Build();
+            EngineLoop.Step();
+            scene.TitleSelector.transform.Find("AllowGoogleDataCatchToggle").GetComponent<Toggle>().isOn = true;
+            return scene;
+        }
+        server_.Stop();
+        Click(CachingOn().TitleSelector, "StartButton");
+        EngineLoop.Run(300);
+
+        EngineLoop.Reset();
+        DataDownloader.InitializeDownloadQueueName.Clear();
+        DataDownloader.InitializeDownloadQueue.Clear();
+        server_ = TestBoot.ServeData();
+        BootTo(CachingOn(), "DraTitle");
+        Assert.Equal("Slime", EnemyDataManager.Instance.GetEnemyByID(1).name);
     }
 
     [Fact]
