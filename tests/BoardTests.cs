@@ -119,6 +119,14 @@ public class BoardTests : IDisposable
     }
 
     [Fact]
+    public void ABoardWithOneTileForRivalsPlacesOneRival()
+    {
+        StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { "Level_1|0,Event_1|0,Event_1|0,Start_1|0" });
+        Assert.Equal(MasuType.Level_1, Assert.Single(MasuSelecter.Instance.GetAllMasuList(), m => m.GetNPCData() != null).masuType);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
     public void ThrownDiceMovesToALevelTileWhichRaisesTheLevelSpendsASavedTurnResumedAfterARestart()
     {
         StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard });
