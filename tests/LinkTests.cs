@@ -49,6 +49,13 @@ public class LinkTests
         var sprite = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "t_title", FilePath = "logo" };
         sprite.Pos.AddRange(new float[] { 100, 200, 0, 0, 300, 200, 1, 0, 100, 300, 0, 1, 300, 300, 1, 1 });
         sprites.Sprites.Add(sprite);
+        // A triangle (three corners) is drawn as well; a sprite of two corners is left out.
+        var triangle = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "t_title", FilePath = "corner" };
+        triangle.Pos.AddRange(new float[] { 100, 200, 0, 0, 300, 200, 1, 0, 100, 300, 0, 1 });
+        var broken = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "t_title", FilePath = "broken" };
+        broken.Pos.AddRange(new float[] { 100, 200, 0, 0, 300, 200, 1, 0 });
+        sprites.Sprites.Add(triangle);
+        sprites.Sprites.Add(broken);
         Write(s, sprites);
         var texts = new Msg.TextList();
         // Two characters, each a box (left, top, right, bottom) and an upper and lower colour.
@@ -105,7 +112,9 @@ public class LinkTests
             Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return received.Count > 5; }, 5000));
             var view = GameManager.Instance.GetGameView<DraEventDramaUiView>();
 
-            var obj = SpriteManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteInfo>().Single();
+            var drawn = SpriteManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteInfo>();
+            Assert.Equal(new[] { "corner", "logo" }, drawn.Select(o => o.filePath).OrderBy(p => p));
+            var obj = drawn.Single(o => o.filePath == "logo");
             Assert.Equal("logo", obj.filePath);
             Assert.Equal(2.0f, obj.transform.localPosition.x, 4);
             Assert.Equal(8.3f, obj.transform.localPosition.y, 4);
