@@ -7,7 +7,7 @@ public class DrsGuiButtonWithTmp : DrsGuiButton
     private void Awake()
     {
         // Runs in Awake so the label exists before SetName is called at creation.
-        ButtonName = ButtonName ?? GetComponentInChildren<TextMeshProUGUI>(true);
+        if (ButtonName == null) { ButtonName = GetComponentInChildren<TextMeshProUGUI>(true); }
     }
 
     public override void SetName(string newName, string id)
