@@ -223,12 +223,12 @@ public class RandomTreasureChestModal : Modal
         {
             // 武具一
             case TreasureChestRewardType.Equipment:
-                // The equipment id after the last underscore is used as an index into the
-                // equipment list.
+                // The equipment id after the last underscore is matched against each entry's
+                // own id.
                 int equipmentId = int.Parse(pickRewardSlot.rewardData.m_value.Split('_').Last());
-                MonoSingleton<DRAUserData>.Instance.IkuseiData.EquipmentInfo.SetEquipment(DataConvertBase<IkuseiEquipmenetDataManager>.Instance.GetEquipmenetLists()[equipmentId].GetSimpleEquipment());
+                MonoSingleton<DRAUserData>.Instance.IkuseiData.EquipmentInfo.SetEquipment(DataConvertBase<IkuseiEquipmenetDataManager>.Instance.GetEquipmenetLists().Find(e => e.m_ID == equipmentId).GetSimpleEquipment());
                 MonoSingleton<DRAUserData>.Instance.IkuseiData.DoSave(true);
-                rewardItemName = DataConvertBase<IkuseiEquipmenetDataManager>.Instance.GetEquipmenetLists()[equipmentId].GetSimpleEquipment().m_EquipmentName;
+                rewardItemName = DataConvertBase<IkuseiEquipmenetDataManager>.Instance.GetEquipmenetLists().Find(e => e.m_ID == equipmentId).GetSimpleEquipment().m_EquipmentName;
                 UsamiManager.Instance.ikuseiUsamiRecoder.AddGetTypeUsamiRecode((int)UsamiRecodeData.UsamiRecodeType.GetTreasureChestEquip,equipmentId);
                 break;
             case TreasureChestRewardType.Trap:
