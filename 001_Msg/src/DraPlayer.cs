@@ -252,20 +252,20 @@ public class DraPlayer : Block<DraPlayerBehavior>
 				// Log handling: stepping back onto the square recorded one entry below the top
 				// counts as undoing a step and restores that entry's move amount; any other square
 				// costs one point and pushes a new entry.
-				bool flag3 = false;
+				bool nextStepStarted = false;
 				if (DRAGameMaster.Instance.canMoveAmount >= 1)
 				{
-					moveLog item = turnMoveLogList.Pop();
+					moveLog lastLog = turnMoveLogList.Pop();
 					if (turnMoveLogList.Count > 0)
 					{
-						moveLog item2 = turnMoveLogList.Pop();
+						moveLog previousLog = turnMoveLogList.Pop();
 						// A square counts as the same if either the reference or the world
 						// position matches, so two squares stacked at one position also count as
 						// undoing.
-						if (item2.stopMasu != targetMasu && item2.stopMasu.transform.position != targetMasu.transform.position)
+						if (previousLog.stopMasu != targetMasu && previousLog.stopMasu.transform.position != targetMasu.transform.position)
 						{
-							turnMoveLogList.Push(item2);
-							turnMoveLogList.Push(item);
+							turnMoveLogList.Push(previousLog);
+							turnMoveLogList.Push(lastLog);
 							DRAGameMaster.Instance.canMoveAmount--;
 							turnMoveLogList.Push(new moveLog
 							{
@@ -275,13 +275,13 @@ public class DraPlayer : Block<DraPlayerBehavior>
 						}
 						else
 						{
-							turnMoveLogList.Push(item2);
-							DRAGameMaster.Instance.canMoveAmount = item2.moveAmountLeft;
+							turnMoveLogList.Push(previousLog);
+							DRAGameMaster.Instance.canMoveAmount = previousLog.moveAmountLeft;
 						}
 					}
-					else if (item.stopMasu != targetMasu && item.stopMasu.transform.position != targetMasu.transform.position)
+					else if (lastLog.stopMasu != targetMasu && lastLog.stopMasu.transform.position != targetMasu.transform.position)
 					{
-						turnMoveLogList.Push(item);
+						turnMoveLogList.Push(lastLog);
 						DRAGameMaster.Instance.canMoveAmount--;
 						turnMoveLogList.Push(new moveLog
 						{
@@ -291,15 +291,15 @@ public class DraPlayer : Block<DraPlayerBehavior>
 					}
 					else
 					{
-						turnMoveLogList.Push(item);
-						DRAGameMaster.Instance.canMoveAmount = item.moveAmountLeft;
+						turnMoveLogList.Push(lastLog);
+						DRAGameMaster.Instance.canMoveAmount = lastLog.moveAmountLeft;
 					}
 					// Boss battle squares end the move at once, whatever points are left.
 					if (DRAGameMaster.Instance.canMoveAmount > 0 && !currentStopMasu.masuType.ToString().Contains("BattleBoss"))
 					{
-						int num3 = (AutoMovePath != null) ? AutoMovePath.Count : 0;
+						int pathLeftBefore = (AutoMovePath != null) ? AutoMovePath.Count : 0;
 						DoGetNextAndMove();
-						flag3 = num3 > 0 && AutoMovePath != null && AutoMovePath.Count < num3;
+						nextStepStarted = pathLeftBefore > 0 && AutoMovePath != null && AutoMovePath.Count < pathLeftBefore;
 					}
 				}
 				if (DRAGameMaster.Instance.canMoveAmount <= 0 || currentStopMasu.masuType.ToString().Contains("BattleBoss"))
@@ -309,16 +309,16 @@ public class DraPlayer : Block<DraPlayerBehavior>
 					AudioSystem.StopAroundBgm();
 					isMovingSe = false;
 					moveDirectionHint.EnableShowDirections(enable: false);
-					bool flag2 = false;
+					bool stopsByCard = false;
 					// Card 13, once used, makes the next stop automatic with no prompt, and it is
 					// cleared so it applies to only one stop.
 					if (DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard != null && DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard.m_ID == 13)
 					{
 						DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard = null;
-						flag2 = true;
+						stopsByCard = true;
 						StartCoroutine("DoStopMove");
 					}
-					if (!flag2)
+					if (!stopsByCard)
 					{
 						YesNoDialogueOption yesNoDialogueOption = new YesNoDialogueOption();
 						yesNoDialogueOption.yesNoWindowType = YesNoWindowType.Rectangle;
@@ -346,7 +346,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 				{
 					// Points remain but the path is exhausted: the character stays idle and waits
 					// for the next direction to be chosen.
-					if (!flag3)
+					if (!nextStepStarted)
 					{
 						autoMoving = false;
 						isMoving = false;
