@@ -829,7 +829,7 @@ public partial class CharacterPropertyBase : MonoBehaviour
                 {
                     switch (currentSkillStates[i].statusEffectKind)
                     {
-                        // Confusion, curse and KIZETSU skip the decrement at line 774 because
+                        // Confusion, curse and KIZETSU skip the decrement below because
                         // DoTurnStartCheck already counts them down. Without these continues they
                         // would lose two turns per round.
                         case DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_CONFUSE:
@@ -864,8 +864,8 @@ public partial class CharacterPropertyBase : MonoBehaviour
                             targetSlot.DoDamageAnimation();
                             break;
                         // Despair multiplies this turn's CP recovery by the state's cpRecover. For
-                        // example, 10 × 0 stops recovery entirely. The product is added once, at
-                        // line 777, after all states are read.
+                        // example, 10 × 0 stops recovery entirely. The product is added once,
+                        // after all states are read.
                         case DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_ZETSUBO:
                             cpRecover *= currentSkillStates[i].property_for_Calculate.GetCpRecove();
                             state_.host_.battleModal.AddBattleMessage(DataConvertBase<CommonTextManager>.Instance.GetBattleMessage("effective_zetsubo").Replace("${target}", characterName));

@@ -352,7 +352,7 @@ public class GameManager : SerializedMonoSingleton<GameManager>
 
         data.PadData = (int)VirtualInputManager.GameUpdatePad(padData);
         data.PadLeftAxisX += VirtualInputManager.PadLeftAxisX;
-        // Subtracting keeps the negated sign convention of line 675.
+        // Subtracting keeps the negated sign convention of the stick's Y above.
         data.PadLeftAxisY -= VirtualInputManager.PadLeftAxisY;
 
         data.MouseButtonData = (int)VirtualInputManager.GameUpdateMouse(mouseData);

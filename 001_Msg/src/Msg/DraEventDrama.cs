@@ -103,7 +103,7 @@ public sealed class DraEventDrama : pb::Message {
 
       #region Serialize
       public override void WriteTo(pb::CodedOutputStream output) {
-        // The zero check matches the size calculation at line 241. The two checks must change
+        // The zero check matches the one in CalculateSize. The two checks must change
         // together or the length prefix will be wrong.
         if ((Hash) != 0) {
           output.WriteInt32(1, Hash);
@@ -249,7 +249,7 @@ public sealed class DraEventDrama : pb::Message {
     }
     if (EventsData != null) {
       // Each element is written as its own field 2 entry, not packed. This matches the per-element
-      // loop at line 370.
+      // loop in CalculateSize.
       output.WriteMessageArray(2, EventsData);
     }
     if (EventChoice != null) {
