@@ -312,7 +312,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 					bool stopsByCard = false;
 					// Card 13, once used, makes the next stop automatic with no prompt, and it is
 					// cleared so it applies to only one stop.
-					if (DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard != null && DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard.m_ID == 13)
+					if (DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard != null && DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Deai)
 					{
 						DRAUserData.Instance.IkuseiData.CardLog.LastUsedCard = null;
 						stopsByCard = true;

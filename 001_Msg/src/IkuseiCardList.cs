@@ -200,7 +200,7 @@ public class IkuseiCardList
                 bool effect = false;
                 string message = "";
                 // 新鮮な鮭
-                if (CardBag[i].m_ID == 40)
+                if (CardBag[i].m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_ShinsennaSake)
                 {
                     // Card 40 counts down each turn; at 0 it is swapped for card 41.
                     if (CardBag[i].m_EffectTime > 0)
@@ -212,7 +212,7 @@ public class IkuseiCardList
                         // 対象のカードを腐った鮭のカードに置き換える
                         MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.ReplaceCard(
                             i,
-                            DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(41).GetSimpleCard()
+                            DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_KusaatanaSake).GetSimpleCard()
                             );
 
                         // フラグ変化
@@ -310,12 +310,12 @@ public class IkuseiCardList
             totalUsedCard.Add(new CardLogInfo().Set(card));
 
             // 「べんりばつぐんカード」を使用したら
-            if (card.m_ID == 19)
+            if (card.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Masubai)
             {
                 IsDoubleEffect = true;
                 // 今保有している「べんりばつぐんカード」を全て使用不可にする
                 MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().FindAll(
-                    x => x.m_ID == 19
+                    x => x.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Masubai
                     ).ForEach(x =>
                     {
                         x.CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE_SELLABLE;
@@ -350,13 +350,13 @@ public class IkuseiCardList
                 {
                     totalUsedCard[i].m_EffectTime--;
                     // 「べんりばつぐんカード」の効果時間が終了したら
-                    if (totalUsedCard[i].m_ID == 19
+                    if (totalUsedCard[i].m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Masubai
                         && totalUsedCard[i].m_EffectTime == 0)
                     {
                         IsDoubleEffect = false;
                         // 今保有している「べんりばつぐんカード」を全て使用可能に戻す
                         MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().FindAll(
-                            x => x.m_ID == 19
+                            x => x.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Masubai
                             ).ForEach(x =>
                             {
                                 x.CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE;
@@ -404,11 +404,11 @@ public class IkuseiCardList
                 log.m_EffectTime = loadData.totalEffectTime[i];
                 totalUsedCard.Add(log);
             }
-            IsDoubleEffect = totalUsedCard.Exists(x => x.m_ID == 19 && x.m_EffectTime > 0);
+            IsDoubleEffect = totalUsedCard.Exists(x => x.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Masubai && x.m_EffectTime > 0);
             if (IsDoubleEffect)
             {
                 MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().FindAll(
-                    x => x.m_ID == 19
+                    x => x.m_ID == (int)DraIkuseiEnums.Card.IKUSEI_CARD_Masubai
                     ).ForEach(x =>
                     {
                         x.CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE_SELLABLE;
