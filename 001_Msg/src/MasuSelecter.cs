@@ -53,7 +53,7 @@ public class MasuSelecter : MonoBehaviour
                 MaterialName = this.MaterialName,
                 MasuName = this.MasuName,
                 Value = this.Value,
-                ClassType = this.ClassType == null ? null : this.ClassType,
+                ClassType = this.ClassType,
                 AllowSetNpc = this.AllowSetNpc
             };
             return clone;
