@@ -42,6 +42,10 @@ public class DraBattlePartyPage : Page
     /// nowTeamPage is 1-based (1..4), so page 1 maps to enum value 0.
     /// </summary>
     public DraIkuseiEnums.PartyIndex partyIndex => (DraIkuseiEnums.PartyIndex) (this.nowTeamPage - 1);
+    /// <summary>
+    /// True while the focused slot holds no member, so the member and equipment buttons do nothing.
+    /// </summary>
+    bool IsFocusOnEmptySlot => focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count;
     public int focusingCharacterIndex { get; private set; }
 
     [System.Serializable]
@@ -107,7 +111,7 @@ public class DraBattlePartyPage : Page
     }
     public void OnEquipmentClick(int index)
     {
-        if (focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count)
+        if (IsFocusOnEmptySlot)
         {
             return;
         }
@@ -346,7 +350,7 @@ public class DraBattlePartyPage : Page
     /// </summary>
     public void OnChangeMemberSortClick(int offset)
     {
-        if(MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count <= focusingCharacterIndex)
+        if (IsFocusOnEmptySlot)
         {
             return;
         }
@@ -374,7 +378,7 @@ public class DraBattlePartyPage : Page
     /// </summary>
     public void OnBestEquipmentBtnClick()
     {
-        if (focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count)
+        if (IsFocusOnEmptySlot)
         {
             return;
         }
@@ -430,7 +434,7 @@ public class DraBattlePartyPage : Page
 
     public void OnReleaseAllEquipmentBtnClick()
     {
-        if (focusingCharacterIndex >= MonoSingleton<DRAUserData>.Instance.BattleData.PartyCharacterBattleDataDictionary[partyIndex].Count)
+        if (IsFocusOnEmptySlot)
         {
             return;
         }
