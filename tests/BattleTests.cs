@@ -177,7 +177,7 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void ASkillCostingMoreCpThanTheMemberHasCannotBeChosenAndBackUndoesACommand()
+    public void ASkillCostingMoreCpThanTheMemberHasCannotBeChosenBackUndoesACommandAndEnemiesAlwaysHaveTargets()
     {
         SaveParty(60, SkillId.SKILL_ID_RAIMEI_1, SkillId.SKILL_ID_TOSSHIN_1);
         var modal = StartStage(1, 1);
@@ -198,5 +198,27 @@ public class BattleTests : IDisposable
         modal.DoBack();
         Assert.Equal(0, modal.stateMachine.ActionIndex);
         Assert.Empty(modal.stateMachine.TurnActionMessage);
+
+        // Back passes over a fallen member before the one left.
+        modal.BattleCharacterSlots[1].Property.GetBP().SetCurrentHp(0);
+        modal.stateMachine.SetSelectedNormalAttack();
+        ClickFirstLivingEnemy(modal);
+        Assert.True(EngineLoop.RunUntil(() => InputWanted(modal) && modal.stateMachine.ActionIndex == 2, 120));
+        modal.DoBack();
+        Assert.Equal(0, modal.stateMachine.ActionIndex);
+
+        // A confused enemy's attack always has a target, and an enemy's self skill targets itself.
+        var system = modal.stateMachine;
+        modal.BattleEnemySlots[0].Property.ForceRandomAction = true;
+        for (int i = 0; i < 20; i++)
+        {
+            var attack = new BattleMessage { system = system, currentCharacterProperty = modal.BattleEnemySlots[0].Property, actionType = ActionType.ATTACK };
+            system.EnemyAttackAction(ref attack);
+            Assert.Single(attack.targetsProperty);
+        }
+        var self = new BattleMessage { system = system, partyIndex = PartyIndex.PARTY_02, currentCharacterProperty = modal.BattleEnemySlots[1].Property };
+        system.SetSelectedSkill(SkillDataManager.Instance.GetSkillBySkillId(SkillId.SKILL_ID_NETSUITAME_1), TurnSet.ENEMY, self);
+        Assert.Equal(TargetGroup.ENEMY, self.targetGroup);
+        Assert.Same(modal.BattleEnemySlots[1].Property, self.targetsProperty.Single());
     }
 }

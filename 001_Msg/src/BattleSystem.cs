@@ -314,7 +314,7 @@ public class BattleSystem : MonoBehaviour
                 TempActionMessage.targetGroup = TargetGroup.ALLIES;
                 break;
             case SkillTarget.SKILL_TARGET_SELF:
-                TempActionMessage.targetGroup = TargetGroup.ALLIES;
+                TempActionMessage.targetGroup = (TurnSet)currentTurn == TurnSet.ENEMY ? TargetGroup.ENEMY : TargetGroup.ALLIES;
                 // Self-targeting adds the caster's own index right away and needs no random pick.
                 TempActionMessage.targets.Add((int)TempActionMessage.partyIndex);
                 break;
@@ -339,6 +339,11 @@ public class BattleSystem : MonoBehaviour
                 default:
                     break;
             }
+        }
+        else
+        {
+            // The caster's own slot, added above, becomes its target.
+            SetTarget(TempActionMessage.targets, ref TempActionMessage, true);
         }
         // targets and targetGroup are copied back because the picker may have replaced
         // TempActionMessage.targets.
@@ -624,11 +629,15 @@ public class BattleSystem : MonoBehaviour
         if (message.currentCharacterProperty.BattleSlot.Property.ForceRandomAction)
         {
             // A confused fighter's roll from 0 to 70 (71 of 100) hits its own side; a higher roll
-            // leaves targetGroup as ALLIES with no new targets picked.
+            // hits the player side.
             if (UnityEngine.Random.Range(0, 100) <= 70)
             {
                 message.targetGroup = TargetGroup.ENEMY;
                 EnemyRandomPickAllie(ref message);
+            }
+            else
+            {
+                EnemyRandomPickPlayer(ref message);
             }
         }
         else
@@ -716,6 +725,12 @@ public class BattleSystem : MonoBehaviour
                 ActionIndex = TurnStartActionIndexDefault;
             }
             PlayerCommandInputOrder.RemoveAt(PlayerCommandInputOrder.Count - 1);
+            // Members skipped before the one left are passed over too, so input goes back to a member who acts.
+            while (PlayerCommandInputOrder.Count > 0 && PlayerCommandInputOrder.Last().Contains("null"))
+            {
+                PlayerCommandInputOrder.RemoveAt(PlayerCommandInputOrder.Count - 1);
+                ActionIndex--;
+            }
             // Both the member left and the one whose input is undone leave the turn's entries, so
             // SetActionCharacter below adds the latter again.
             RemoveActionCharacter(whoToBackLast);
