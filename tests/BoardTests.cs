@@ -196,7 +196,7 @@ public class BoardTests : IDisposable
     }
 
     [Fact]
-    public void ShopSellsEquipmentForTheRunsCoinsAndRefusesWithTooFew()
+    public void ShopSellsEquipmentForTheRunsCoinsAndRefusesWithTooFewAndPaysForTheChosenCardWhenSelling()
     {
         StartRun(1, DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N, new[] { SmallBoard.Replace("Level_1", "EquipmentShop_1") });
         ThrowDice(3);
@@ -227,6 +227,22 @@ public class BoardTests : IDisposable
         EngineLoop.Run(1);
         Assert.DoesNotContain(shop.GetComponentsInChildren<IkuseEquipmentInfo>(), i => i.EquipName.text == name);
         Assert.Equal("5", TalentPlanGame.Instance.CoinText.text);
+
+        // Selling needs no coins and takes the chosen card, not an unusable one before it.
+        var bag = DRAUserData.Instance.IkuseiData.CardBag;
+        bag.CardBag.Clear();
+        var unusable = IkuseiCardDataManager.Instance.GetCardListByCardId(3).GetSimpleCard();
+        unusable.CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE;
+        bag.AddCard(unusable);
+        bag.AddCard(IkuseiCardDataManager.Instance.GetCardListByCardId(4).GetSimpleCard());
+        DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 0);
+        shop.ClickTab(1);
+        EngineLoop.Run(1);
+        var card = shop.GetComponentsInChildren<IkuseEquipmentInfo>().Single(i => i.isCard);
+        card.OnClick();
+        shop.OnBuyBtnClick();
+        Assert.Equal(150, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+        Assert.Equal(new[] { unusable }, bag.CardBag);
         Assert.Empty(EngineLoop.Errors);
     }
 

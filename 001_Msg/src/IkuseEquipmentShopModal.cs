@@ -153,8 +153,8 @@ public class IkuseEquipmentShopModal : Modal
         }
         // The price is read back from the displayed label, so the label must hold a plain integer.
         int num = int.Parse(((TMP_Text)PickedObj.Price).text);
-        // With too few coins only the refusal sound plays and nothing changes.
-        if (DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei) < num)
+        // Buying with too few coins only plays the refusal sound and changes nothing.
+        if (currentTabIndex == 0 && DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei) < num)
         {
             AudioSystem.PlaySe("V3_SE_000");
             return;
@@ -195,13 +195,12 @@ public class IkuseEquipmentShopModal : Modal
         }
         else
         {
-            // Selling adds the price back; inListId indexes the raw CardBag, while the sale list
-            // was built from a filtered copy, so the two indices match only when no card was
-            // filtered out.
+            // Selling adds the price back; inListId indexes the bag without its unusable cards, as
+            // the sale list was built.
             AudioSystem.PlaySe("V3_SE_001");
             DRACoinManager.Instance.AddDataByEnum(CoinType.Ikusei, num);
             UsamiManager.Instance.ikuseiUsamiRecoder.AddUsamiRecode(23, num);
-            MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.RemoveCard(MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag[PickedObj.inListId]);
+            MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.RemoveCard(MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag.Where((IkuseiCardList.SimpleCard item) => item.CardType != DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE).ElementAt(PickedObj.inListId));
         }
         // Moves list focus up one row, floored at 0, because the list shrinks by one after a
         // purchase or sale.
