@@ -65,6 +65,12 @@ public class LinkTests
         text.Vcolor.AddRange(new uint[] { 0xFFFFFFFF, 0xFFFFFFFF, 0xFFFFFFFF, 0xFFFFFFFF });
         texts.Texts.Add(text);
         Write(s, texts);
+        // Fast noise: power, top and bottom of the lower band, then of the upper band.
+        var noise = new Msg.PostEffectFilter();
+        var filter = new Msg.PostEffectFilter.Types.PostEffectFilterInfo { Command = Msg.PostProcessCommand.PostProcessFastNoize, State = 1 };
+        filter.F.AddRange(new float[] { 1, 0.8f, 0.2f, 2, 0.9f, 0.1f });
+        noise.Filters.Add(filter);
+        Write(s, noise);
         var ready = new Msg.UpdateFrame { DraEventDrama = new Msg.DraEventDrama { Mode = Msg.DraEventDrama.Types.Mode.Ready } };
         var events = new Msg.UpdateFrame { DraEventDrama = new Msg.DraEventDrama { Mode = Msg.DraEventDrama.Types.Mode.Ready } };
         events.DraEventDrama.EventsData.Add(Event("c01_prologue", 11));
@@ -88,7 +94,7 @@ public class LinkTests
     }
 
     [Fact]
-    public void PeerSpritesTextsAndEventsAreDrawnInTheBootSceneAndPadPressesGoBack()
+    public void PeerSpritesTextsNoiseAndEventsAreDrawnInTheBootSceneAndPadPressesGoBack()
     {
         var server = TestBoot.ServeData();
         var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -126,6 +132,8 @@ public class LinkTests
             Assert.Equal(new Vector3(1.2f, 9.55f, 0), glyphs[0].transform.localPosition);
             Assert.Equal(new[] { "c01_prologue", "c01_night" }, view.DraEventList.GetComponentsInChildren<DraEventListItem>().Select(i => i.Name.text));
             Assert.Contains("[c01_night:12]", Program.Describe());
+            var effect = CameraManager.Instance.CameraPostEffect.material;
+            Assert.Equal(new[] { 0.9f, 0.1f, 0.8f, 0.2f }, new[] { "_up_sin_y_max", "_up_sin_y_min", "_down_sin_y_max", "_down_sin_y_min" }.Select(effect.GetFloat));
 
             Program.Call("Kettei.OnClick Kettei");
             var before = received.Count;

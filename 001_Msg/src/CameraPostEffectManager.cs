@@ -46,14 +46,11 @@ public class CameraPostEffectManager : RenderManager<CameraPostEffectManager, Ms
 		color2_ = Shader.PropertyToID("_Color2");
 		blendColor_ = Shader.PropertyToID("_BlendColor");
 		fastNoiseUpSinPower_ = Shader.PropertyToID("_up_sin_power");
-		// Each field is paired with the shader property name passed here, not with the field's own
-		// name. Keep the pair as written when editing, because the fast noise setters use these
-		// fields.
-		fastNoiseUpSinYMin_ = Shader.PropertyToID("_up_sin_y_max");
-		fastNoiseUpSinYMax_ = Shader.PropertyToID("_up_sin_y_min");
+		fastNoiseUpSinYMin_ = Shader.PropertyToID("_up_sin_y_min");
+		fastNoiseUpSinYMax_ = Shader.PropertyToID("_up_sin_y_max");
 		fastNoiseDownSinPower_ = Shader.PropertyToID("_down_sin_power");
-		fastNoiseDownSinYMin_ = Shader.PropertyToID("_down_sin_y_max");
-		fastNoiseDownSinYMax_ = Shader.PropertyToID("_down_sin_y_min");
+		fastNoiseDownSinYMin_ = Shader.PropertyToID("_down_sin_y_min");
+		fastNoiseDownSinYMax_ = Shader.PropertyToID("_down_sin_y_max");
 	}
 
 	private void PostEffectColorFilter(Msg.PostEffectFilter.Types.PostEffectFilterInfo filter)
