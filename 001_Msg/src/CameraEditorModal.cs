@@ -63,6 +63,8 @@ public class CameraEditorModal : Modal
 		// The modal always opens on the custom slot, whatever slot was previewed last time.
 		currentCamType = 4;
 		CheckCinmachine();
+		// A slot previewed before the last close left its offsets in the cached cameras.
+		replaceValueFromTargetCamera(currentCamType);
 	}
 
 	public void ChangePositionX(float value)
@@ -200,7 +202,7 @@ public class CameraEditorModal : Modal
 	private void CheckCinmachine()
 	{
 		// The Cinemachine components are looked up once and cached. Later openings reuse them and
-		// skip the PlayerPrefs load.
+		// skip the PlayerPrefs load here; OnActivateWidget reloads the saved values after this.
 		if (ExpFramingTransposer == null || Expcomposer == null)
 		{
 			Norcomposer = DRAGameMaster.Instance.mainGameCameraStateMachine.NormalCameras[4].GetCinemachineComponent<CinemachineComposer>();
@@ -253,6 +255,7 @@ public class CameraEditorModal : Modal
 		{
 			ExpFramingTransposer.m_FollowOffset = new Vector3(PlayerPrefs.GetFloat("customCamPosX"), PlayerPrefs.GetFloat("customCamPosY"), PlayerPrefs.GetFloat("customCamPosZ"));
 			Expcomposer.m_TrackedObjectOffset = new Vector3(PlayerPrefs.GetFloat("customCamRotX"), PlayerPrefs.GetFloat("customCamRotY"), PlayerPrefs.GetFloat("customCamRotZ"));
+			updateNorValue();
 		}
 		UpdateUis();
 	}
