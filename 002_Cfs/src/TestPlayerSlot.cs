@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Text;
 using UnityEngine;
 
@@ -19,8 +20,13 @@ public class TestPlayerSlot : MonoBehaviour
         this.textArea_ = this.GetComponent<Text>();
     }
 
-    void Start()
+    IEnumerator Start()
     {
+        // The count is read once the slot's file has been loaded.
+        while(!PlayerSlot.Initialized)
+        {
+            yield return 0;
+        }
         counter_ = PlayerSlot.GetInt("counter", 0);
     }
 
