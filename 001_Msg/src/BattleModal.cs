@@ -129,8 +129,8 @@ public class BattleModal : Modal
             {
 
                 if (BattleData.BattleWaveEnemyDatas.Count > 0) {
-                    // waveIndex starts at 1, so the element at index 1 is read first. The wave
-                    // list needs at least two entries whenever it is not empty.
+                    // The waves are keyed by their wave number from the sheet, and waveIndex starts
+                    // at 1, the first wave.
                     BattleData.EnemyDatas = BattleData.BattleWaveEnemyDatas[waveIndex];
                 }
                 if (BattleData.EnemyDatas.Count > 0)
