@@ -725,7 +725,8 @@ public class BattleSystem : MonoBehaviour
                 ActionIndex = TurnStartActionIndexDefault;
             }
             PlayerCommandInputOrder.RemoveAt(PlayerCommandInputOrder.Count - 1);
-            // Members skipped before the one left are passed over too, so input goes back to a member who acts.
+            // Members skipped before the one left are passed over too, so input goes back to a
+            // member who acts.
             while (PlayerCommandInputOrder.Count > 0 && PlayerCommandInputOrder.Last().Contains("null"))
             {
                 PlayerCommandInputOrder.RemoveAt(PlayerCommandInputOrder.Count - 1);
